@@ -30,5 +30,14 @@ public class ApplicationModel : MonoBehaviour {
 	public static string body="Yellow";
 	public static string end_name="Black";
 
+	public static bool update = false;
+	public static float angle_between_mini = 0;
+	public static float distance_to_mini = 0;
+	public static bool create_new_car = false;
+	public static bool isInit = false;
+	public static bool third_cam = false;
+	public static int free_or_not = 0;
+	public static bool show_wheel = true;
+
 
 }

@@ -769,12 +769,12 @@ public class CarCamerasController : MonoBehaviour
             //menu
 
 
-            int i = Input.touchCount;
+            int touch_count = Input.touchCount;
             if (Input.touchCount > 0)
             {
                 if (firtly.active)
                 {
-                    for (int x = 0; x < i; x++)
+                    for (int x = 0; x < touch_count; x++)
                     {
                         Touch touch = Input.GetTouch(x);
                         if (touch.phase != TouchPhase.Ended)

@@ -1,0 +1,35 @@
+// Stand-in for the ad SDKs: GoogleMobileAds.Api's interstitial and the appodeal_show script.
+// No ad is fetched or shown; LoadAd makes the ad ready and Show prints a line.
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+	public class AdRequest
+	{
+		public class Builder
+		{
+			public AdRequest Build () => new AdRequest ();
+		}
+	}
+
+	public class InterstitialAd
+	{
+		readonly string adUnitId;
+		bool loaded;
+
+		public InterstitialAd (string adUnitId) { this.adUnitId = adUnitId; }
+		public void LoadAd (AdRequest request) { loaded = true; }
+		public bool IsLoaded () => loaded;
+
+		public void Show ()
+		{
+			Debug.Log ("[ad] interstitial " + adUnitId + " shown");
+			loaded = false;
+		}
+	}
+}
+
+public class appodeal_show : MonoBehaviour
+{
+	public static bool show_appo;
+}

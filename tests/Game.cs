@@ -1,0 +1,48 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Starts a level the way the example does and plays it as a player would.
+static class Game
+{
+	static Game () { Levels.register (); }
+
+	public static void start (string level, bool menu = false)
+	{
+		Host.reset ();
+		PlayerPrefs.DeleteAll ();
+		Random.InitState (7);
+		ApplicationModel.menu_3 = menu;
+		ApplicationModel.menu_level = 1;
+		ApplicationModel.load = false;
+		ApplicationModel.update = false;
+		ApplicationModel.free_or_not = 0;
+		free_mode_controller.show_main = false;
+		sportCar.show_menu = false;
+		seven.show_menu = false;
+		truck_in_city_controller.isDamaged = false;
+		Host.load (level);
+		Host.step ();
+	}
+
+	public static Host.Drawn drawn (string text) => Host.gui.LastOrDefault (d => d.text == text);
+	public static bool shows (string text) => drawn (text) != null;
+
+	public static void tap (string text)
+	{
+		Host.Drawn d = drawn (text);
+		Assert.True (d != null, "nothing shows " + text);
+		Host.tap (d.rect.center.x, d.rect.center.y);
+		Host.step ();
+	}
+
+	public static void frames (int n) => Host.step (n);
+	public static void enter (string name) => Program.contact (name, "OnTriggerEnter");
+	public static void exit (string name) => Program.contact (name, "OnTriggerExit");
+	public static void hit (string name) { Program.contact (name, "OnCollisionEnter"); Program.contact (name, "OnCollisionStay"); }
+
+	public static GameObject find (string name) => Host.scene.FirstOrDefault (g => g.name == name);
+	public static Drivetrain drivetrain => Levels.player.GetComponent<Drivetrain> ();
+}
