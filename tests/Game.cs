@@ -9,7 +9,7 @@ static class Game
 {
 	static Game () { Levels.register (); }
 
-	public static void start (string level, bool menu = false)
+	public static void start (string level, bool menu = false, int free_or_not = 0)
 	{
 		Host.reset ();
 		PlayerPrefs.DeleteAll ();
@@ -18,7 +18,7 @@ static class Game
 		ApplicationModel.menu_level = 1;
 		ApplicationModel.load = false;
 		ApplicationModel.update = false;
-		ApplicationModel.free_or_not = 0;
+		ApplicationModel.free_or_not = free_or_not;
 		free_mode_controller.show_main = false;
 		sportCar.show_menu = false;
 		seven.show_menu = false;
@@ -35,6 +35,23 @@ static class Game
 		Host.Drawn d = drawn (text);
 		Assert.True (d != null, "nothing shows " + text);
 		Host.tap (d.rect.center.x, d.rect.center.y);
+		Host.step ();
+	}
+
+	// A touch on the touch button (GUITexture) NAME, held for the given frames.
+	public static void hold_texture (string name, int frames)
+	{
+		Rect r = find (name).GetComponent<GUITexture> ().screenRect;
+		Host.hold (r.center.x, Screen.height - r.center.y);
+		Host.step (frames);
+		Host.release ();
+		Host.step ();
+	}
+
+	public static void tap_texture (string name)
+	{
+		Rect r = find (name).GetComponent<GUITexture> ().screenRect;
+		Host.tap (r.center.x, Screen.height - r.center.y);
 		Host.step ();
 	}
 
