@@ -192,11 +192,19 @@ public class JobTests
 		GameObject[] cars = Host.scene.Where (g => g.GetComponent<controllerBotCar> () != null).ToArray ();
 		Assert.Equal (4, cars.Length);
 		string[] streets = cars.Select (c => c.GetComponentInChildren<triger> ().street).ToArray ();
-		Game.frames (1500);
+		bool[] west = new bool [4], east = new bool [4];
+		for (int n = 0; n < 60; n++) {
+			Game.frames (50);
+			for (int c = 0; c < 4; c++) {
+				Vector3 p = cars [c].transform.position;
+				Assert.True (p.x > 225 && p.x < 415 && p.z > -215 && p.z < 115);
+				west [c] |= p.x < 250;
+				east [c] |= p.x > 390;
+			}
+		}
 		Assert.True (Game.shows ("steering wheel"));
+		Assert.DoesNotContain (false, west.Concat (east));
 		Assert.Contains (cars, c => c.GetComponentInChildren<triger> ().street != streets [System.Array.IndexOf (cars, c)]);
-		foreach (GameObject car in cars)
-			Assert.True (car.transform.position.x > 225 && car.transform.position.x < 415 && car.transform.position.z > -215 && car.transform.position.z < 115);
 		Assert.Empty (Host.errors);
 	}
 
