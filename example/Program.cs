@@ -10,6 +10,8 @@ public static class Program
 	public static void Main (string[] args)
 	{
 		Levels.register ();
+		if (args.Length > 1)
+			ApplicationModel.free_or_not = int.Parse (args [1]);
 		Host.load (args.Length > 0 ? args [0] : "secondScene");
 		Host.step ();
 		Console.WriteLine ("level " + Application.loadedLevelName + "; commands: frames N, tap X Y, hold X Y, move X Y, release, key NAME, enter NAME, exit NAME, hit NAME, show, quit");
