@@ -40,13 +40,12 @@ namespace UnityEngine
 	{
 		public string text, tooltip;
 		public Texture image;
-		public GUIContent (string text) { this.text = text; }
 		public GUIContent (string text, Texture image, string tooltip) { this.text = text; this.image = image; this.tooltip = tooltip; }
 	}
 
 	public static class GUI
 	{
-		public static Color backgroundColor, color, contentColor;
+		public static Color backgroundColor, color;
 		public static bool enabled = true;
 		public static Matrix4x4 matrix;
 		public static GUISkin skin = new GUISkin ();
@@ -59,7 +58,7 @@ namespace UnityEngine
 		{
 			enabled = true;
 			matrix = Matrix4x4.identity;
-			backgroundColor = color = contentColor = Color.white;
+			backgroundColor = color = Color.white;
 			groups.Clear ();
 		}
 
@@ -88,7 +87,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, C, Escape, Space }
+	public enum KeyCode { None, C }
 
 	public static class Input
 	{
@@ -112,7 +111,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
-		public static float time { get; internal set; }
 	}
 
 	public static class Application

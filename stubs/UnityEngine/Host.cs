@@ -118,7 +118,6 @@ namespace UnityEngine
 		static void frame ()
 		{
 			Time.deltaTime = frame_time * Time.timeScale;
-			Time.time += Time.deltaTime;
 			foreach (Finger f in fingers)
 				f.phase = f.fresh ? TouchPhase.Began : f.ending ? TouchPhase.Ended : f.moved ? TouchPhase.Moved : TouchPhase.Stationary;
 			Input.current = fingers.Select (f => new Touch { fingerId = f.id, position = f.position, phase = f.phase }).ToArray ();

@@ -25,11 +25,9 @@ namespace UnityEngine
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
-		public static Vector3 up => new Vector3 (0, 1, 0);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => (float)Math.Sqrt (sqrMagnitude);
-		public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator - (Vector3 a) => new Vector3 (-a.x, -a.y, -a.z);
@@ -140,7 +138,6 @@ namespace UnityEngine
 		public static float Atan2 (float y, float x) => (float)Math.Atan2 (y, x);
 		public static float Abs (float f) => Math.Abs (f);
 		public static float Sign (float f) => f >= 0 ? 1 : -1;
-		public static float Min (float a, float b) => Math.Min (a, b);
 		public static float Max (params float[] values) { float m = values [0]; foreach (float v in values) m = Math.Max (m, v); return m; }
 		public static int RoundToInt (float f) => (int)Math.Round (f, MidpointRounding.ToEven);
 		public static bool Approximately (float a, float b) => Math.Abs (b - a) < Math.Max (1e-6f * Math.Max (Math.Abs (a), Math.Abs (b)), 1.1e-44f);

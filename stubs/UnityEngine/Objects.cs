@@ -183,7 +183,6 @@ namespace UnityEngine
 		public Vector3 velocity = Vector3.zero;
 		public Vector3 angularVelocity = Vector3.zero;
 		public bool isKinematic;
-		public float mass = 1;
 	}
 
 	public class Collider : Behaviour
