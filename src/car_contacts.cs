@@ -43,8 +43,6 @@ public class car_contacts : MonoBehaviour {
 			if (name == "Cube2") sportCar.cube2 = state;
 			if (name == "Cube3") sportCar.cube3 = state;
 			if (name == "Cube4") sportCar.cube4 = state;
-			if (name == "Cube5") sportCar.cube5 = state;
-			if (name == "Cube6") sportCar.cube6 = state;
 			if (name == "restrict" && state) sportCar.restrict = true;
 		}
 		if (Application.loadedLevelName == "free_mode") {
@@ -52,8 +50,6 @@ public class car_contacts : MonoBehaviour {
 			if (name == "Cube2") seven.cube2 = state;
 			if (name == "Cube3") seven.cube3 = state;
 			if (name == "Cube4") seven.cube4 = state;
-			if (name == "Cube5") seven.cube5 = state;
-			if (name == "Cube6") seven.cube6 = state;
 			if (name == "restrict" && state) seven.restrict = true;
 		}
 	}

@@ -11,7 +11,7 @@ public class controllerBotCar : MonoBehaviour {
 	}
 
 	// Steers at the nearest waypoint ahead of the car on the street its triger keeps, measured
-	// as triger's FindClosestEnemy measures it.
+	// from the car itself (FindClosestEnemy measures from the triger's object, 12 units ahead).
 	void Update () {
 		GameObject closest = null;
 		float minDistance = Mathf.Infinity;

@@ -73,6 +73,7 @@ public class truck_in_city_controller : MonoBehaviour {
 		cube3=false;
 		cube4=false;
 		isWin=false;
+		isDamaged=false;
 		page_number=1;
 		
 		i = 2;
