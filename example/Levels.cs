@@ -153,6 +153,12 @@ public static class Levels
 		level.change5 = menu;
 
 		cubes (place, place_yaw, 4);
+		// The parked cars the hints name: beside the place in unitycar222, ahead and behind it
+		// (behind the trailer in third) in the others.
+		Quaternion turn = Quaternion.Euler (0, place_yaw, 0);
+		bool reverse = Application.loadedLevelName == "unitycar222";
+		box (make ("red car", place + turn * (reverse ? new Vector3 (-3.2f, 0, 0) : new Vector3 (0, 0, third ? 7 : 5.5f))), new Vector3 (2, 1.5f, 4.5f), false);
+		box (make (third || reverse ? "yellow car" : "white car", place + turn * (reverse ? new Vector3 (3.2f, 0, 0) : new Vector3 (0, 0, third ? -21 : -5.5f))), new Vector3 (2, 1.5f, 4.5f), false);
 		trigger ("restrict", car.transform.TransformPoint (new Vector3 (0, 0, -25)), new Vector3 (6, 4, 4));
 		trigger ("camera_back", place + Quaternion.Euler (0, place_yaw, 0) * new Vector3 (0, 0, 8), new Vector3 (6, 4, 2));
 		if (third) {
@@ -179,7 +185,6 @@ public static class Levels
 		c.firtly = firtly;
 		c.text = text;
 		c.MENU = menu;
-		c.change = button ("camera", 0.9f, 0.88f, firtly.transform);
 	}
 
 	// The level controllers of truck_in_city, 5, 6 and free_mode share these inspector fields.
@@ -252,8 +257,23 @@ public static class Levels
 		level.m6 = "Park a car straight";
 	}
 
-	// Streets d1..d5 run round one block; their waypoints are tagged target_tag, and the
-	// junctions triger knows carry their names.
+	// free_mode's streets, each on its own road, in driving order; a junction that triger knows
+	// stands where its street meets the streets it may switch to. The west avenue carries d3 north
+	// (x 240.44) and d1 south (x 237.44), the east avenue d3 then d2 south (x 397.44); d2 runs east
+	// at z -50 and west at z -200, d3 east at z 103, d5 north at x 340 and west at z 97, d4 east
+	// at z 20 and north at x 300.
+	static readonly (string street, (string name, float x, float z)[] points)[] streets = {
+		("d1", new [] { ((string)null, 237.44f, 80f), (null, 237.44f, 40f), (null, 237.44f, 0f), ("3", 237.44f, -45f) }),
+		("d2", new [] { ((string)null, 262f, -50f), (null, 300f, -50f), (null, 350f, -50f), (null, 385f, -50f), (null, 397.44f, -62f), (null, 397.44f, -110f),
+			(null, 397.44f, -160f), (null, 385f, -200f), ("d2_d5", 352f, -200f), (null, 300f, -200f), ("d2_to_d3", 245f, -200f) }),
+		("d3", new [] { ((string)null, 240.44f, -170f), (null, 240.44f, -110f), ("d3_d2", 240.44f, -55f), (null, 240.44f, -20f), ("d3_d4", 240.44f, 15f),
+			(null, 240.44f, 50f), (null, 240.44f, 85f), (null, 252f, 103f), (null, 312f, 103f), (null, 352f, 103f), (null, 385f, 103f),
+			(null, 397.44f, 91f), (null, 397.44f, 40f), (null, 397.44f, -10f), ("d3_to_d2", 397.44f, -85f) }),
+		("d4", new [] { ((string)null, 265f, 20f), ("brake", 288f, 20f), (null, 300f, 32f), (null, 300f, 60f), ("d4_d3", 300f, 90f) }),
+		("d5", new [] { ((string)null, 340f, -185f), (null, 340f, -130f), (null, 340f, -70f), (null, 340f, -10f), (null, 340f, 40f), ("d5_d3", 340f, 80f),
+			(null, 328f, 97f), (null, 280f, 97f), ("d5_to_d1", 245f, 97f) }),
+	};
+
 	static void free_mode ()
 	{
 		GameObject guis = make ("GUIS", Vector3.zero);
@@ -275,19 +295,15 @@ public static class Levels
 		hints (level, "Park the car");
 		controls (level, guis);
 
-		Vector2[] block = { new Vector2 (240, -180), new Vector2 (240, -100), new Vector2 (240, -20), new Vector2 (240, 80), new Vector2 (260, 100), new Vector2 (320, 100), new Vector2 (378, 100), new Vector2 (398, 80), new Vector2 (398, 0), new Vector2 (398, -80), new Vector2 (398, -180), new Vector2 (378, -200), new Vector2 (320, -200), new Vector2 (260, -200) };
-		string[][] junctions = { new [] { "3" }, new [] { "d2_to_d3", "d2_d5" }, new [] { "d3_d2", "d3_d4", "d3_to_d2" }, new [] { "d4_d3", "brake" }, new [] { "d5_d3", "d5_to_d1" } };
-		for (int s = 0; s < 5; s++) {
-			GameObject street = make ("d" + (s + 1), Vector3.zero);
-			for (int n = 0; n < block.Length; n++) {
-				string name = n % 4 == 1 && n / 4 < junctions [s].Length ? junctions [s] [n / 4] : (n + 1).ToString ();
-				trigger (name, new Vector3 (block [n].x, 1.5f, block [n].y), new Vector3 (10, 4, 10), street.transform).tag = "target_tag";
-			}
+		foreach (var (street, points) in streets) {
+			GameObject holder = make (street, Vector3.zero);
+			for (int n = 0; n < points.Length; n++)
+				trigger (points [n].name ?? "waypoint " + (n + 1), new Vector3 (points [n].x, 1.5f, points [n].z), new Vector3 (10, 4, 10), holder.transform).tag = "target_tag";
 		}
 		traffic_car traffic = make ("traffic", Vector3.zero).AddComponent<traffic_car> ();
 		traffic.firtly = level.firtly;
 		traffic.mc = car.transform;
-		traffic.target1 = GameObject.Find ("d3").transform.FindChild ("1");
+		traffic.target1 = GameObject.Find ("d3").transform.FindChild ("waypoint 1");
 		traffic.skidmarks = make ("Skidmarks", Vector3.zero).AddComponent<Skidmarks> ();
 	}
 }

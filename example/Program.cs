@@ -20,7 +20,8 @@ public static class Program
 			string[] w = line.Trim ().Split (' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0)
 				continue;
-			float x = w.Length > 2 ? float.Parse (w [1], CultureInfo.InvariantCulture) : 0, y = w.Length > 2 ? float.Parse (w [2], CultureInfo.InvariantCulture) : 0;
+			bool point = w.Length > 2 && (w [0] == "tap" || w [0] == "hold" || w [0] == "move");
+			float x = point ? float.Parse (w [1], CultureInfo.InvariantCulture) : 0, y = point ? float.Parse (w [2], CultureInfo.InvariantCulture) : 0;
 			string name = string.Join (" ", w.Skip (1));
 			switch (w [0]) {
 			case "frames": Host.step (w.Length > 1 ? int.Parse (w [1]) : 1); break;
@@ -59,8 +60,9 @@ public static class Program
 				Console.WriteLine (d.kind + " \"" + d.text.Replace ("\n", "\\n") + "\" " + d.rect);
 		foreach (GUITexture t in Host.scene.Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<GUITexture> ()).Where (t => t.enabled)) {
 			Rect r = t.screenRect;
-			Console.WriteLine ("GUITexture \"" + t.name + "\" " + new Rect (r.x, Screen.height - r.y - r.height, r.width, r.height));
+			Console.WriteLine ("GUITexture \"" + t.name + "\" " + new Rect (r.x, Screen.height - r.y - r.height, r.width, r.height) + " alpha " + t.color.a.ToString ("0.##", CultureInfo.InvariantCulture));
 		}
+		Console.WriteLine ("lights on: " + string.Join (", ", Host.scene.Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<Light> ()).Where (l => l.enabled).Select (l => l.name)));
 		if (Levels.player) {
 			Drivetrain d = Levels.player.GetComponent<Drivetrain> ();
 			Console.WriteLine ("vehicle " + Levels.player.transform.position + " heading " + Levels.player.transform.eulerAngles.y.ToString ("F0") + " speed " + d.velo.ToString ("F1") + " gear " + d.gear);

@@ -1,5 +1,5 @@
 // Stand-in for the ad SDKs: GoogleMobileAds.Api's interstitial and the appodeal_show script.
-// No ad is fetched or shown; LoadAd makes the ad ready and Show prints a line.
+// No ad is fetched or shown; LoadAd makes the ad ready, and Show or show_appo prints a line.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -31,5 +31,15 @@ namespace GoogleMobileAds.Api
 
 public class appodeal_show : MonoBehaviour
 {
-	public static bool show_appo;
+	static bool asked;
+
+	// The game asks for the ad by setting this: a line is printed.
+	public static bool show_appo {
+		get => asked;
+		set {
+			asked = value;
+			if (value)
+				Debug.Log ("[ad] appodeal interstitial shown");
+		}
+	}
 }

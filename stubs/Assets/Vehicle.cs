@@ -34,12 +34,17 @@ public class Drivetrain : MonoBehaviour
 	public GameObject light;
 	public float wheelTireVelo, drivetrainInertia, rotationalInertia, engineInertia;
 	Vector3 lastVelocity;
+	int lastGear = 1;
 
 	public void Drive (float throttle, float brake, float steer, int targetGear)
 	{
 		if (automatic && gear == 1 && throttle > 0)
 			targetGear = 2;
-		Shift (targetGear);
+		gear = (int)Mathf.Clamp (targetGear, 0, maxGear);
+		// The reverse light follows the gear, whoever changed it, only when it goes into or out of 0.
+		if ((gear == 0) != (lastGear == 0) && light != null)
+			light.SetActive (gear == 0);
+		lastGear = gear;
 		Rigidbody body = GetComponent<Rigidbody> ();
 		// Another script set the Rigidbody's velocity: the car takes that speed.
 		if (body.velocity != lastVelocity)
@@ -53,16 +58,6 @@ public class Drivetrain : MonoBehaviour
 		velo = Mathf.Abs (velo) <= slow ? 0 : velo - Mathf.Sign (velo) * slow;
 		transform.rotation = transform.rotation * Quaternion.Euler (0, steer * velo * turnRate * dt, 0);
 		body.velocity = lastVelocity = transform.forward * velo;
-	}
-
-	void Shift (int targetGear)
-	{
-		targetGear = (int)Mathf.Clamp (targetGear, 0, maxGear);
-		if (targetGear == 0 && gear != 0 && light != null)
-			light.SetActive (true);
-		if (targetGear != 0 && gear == 0 && light != null)
-			light.SetActive (false);
-		gear = targetGear;
 	}
 }
 

@@ -45,7 +45,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static Color backgroundColor, color;
+		public static Color backgroundColor;
 		public static bool enabled = true;
 		public static Matrix4x4 matrix;
 		public static GUISkin skin = new GUISkin ();
@@ -58,7 +58,7 @@ namespace UnityEngine
 		{
 			enabled = true;
 			matrix = Matrix4x4.identity;
-			backgroundColor = color = Color.white;
+			backgroundColor = Color.white;
 			groups.Clear ();
 		}
 

@@ -131,20 +131,29 @@ namespace UnityEngine
 			contacts ();
 			foreach (MonoBehaviour b in behaviours ())
 				if (live (b)) call (b, "LateUpdate");
-			gui.Clear ();
-			tap_used = false;
-			foreach (MonoBehaviour b in behaviours ())
-				if (live (b)) { GUI.reset (); call (b, "OnGUI"); }
+			gui_pass ();
+			// Unity repaints after the frame's input events: that pass is what was drawn.
+			if (tap_point != null) {
+				tap_point = null;
+				gui_pass ();
+			}
 
 			fingers.RemoveAll (f => f.phase == TouchPhase.Ended);
 			foreach (Finger f in fingers) { f.fresh = false; f.moved = false; f.ending |= f.tap; }
-			tap_point = null;
 			Input.pressed.Clear ();
 			foreach (Object o in doomed.ToList ())
 				doom (o);
 			doomed.Clear ();
 			if (pending_level != null)
 				load (pending_level);
+		}
+
+		static void gui_pass ()
+		{
+			gui.Clear ();
+			tap_used = false;
+			foreach (MonoBehaviour b in behaviours ())
+				if (live (b)) { GUI.reset (); call (b, "OnGUI"); }
 		}
 
 		// Start before anything else reaches a behaviour, also for those made in another's Start.
@@ -186,7 +195,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++) {
 					var a = colliders [i];
 					var b = colliders [j];
-					if ((!a.body && !b.body) || (a.body && a.body == b.body) || !a.bounds.Intersects (b.bounds))
+					if ((!a.body && !b.body) || (a.body && a.body == b.body) || hitched (a.body, b.body) || hitched (b.body, a.body) || !a.bounds.Intersects (b.bounds))
 						continue;
 					bool trigger = a.collider.isTrigger || b.collider.isTrigger;
 					bool fresh = !touching.Contains ((a.collider, b.collider));
@@ -203,6 +212,9 @@ namespace UnityEngine
 					notify (a, b, "OnTriggerExit");
 			touching = now;
 		}
+
+		// A body and a body it carries as a child (a hitched trailer) don't touch each other.
+		static bool hitched (Rigidbody body, Rigidbody carried) => body && carried && carried.transform.parent == body.transform;
 
 		static void notify (Collider a, Collider b, string message)
 		{

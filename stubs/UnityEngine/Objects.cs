@@ -213,7 +213,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject;
-		public Transform transform => gameObject.transform;
 	}
 
 	public class Light : Behaviour { }
