@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,8 +10,12 @@ static class Game
 {
 	static Game () { Levels.register (); }
 
+	// What the game printed since the level started (Debug.Log, print, the ad lines).
+	public static StringWriter printed;
+
 	public static void start (string level, bool menu = false, int free_or_not = 0)
 	{
+		System.Console.SetOut (printed = new StringWriter ());
 		Host.reset ();
 		PlayerPrefs.DeleteAll ();
 		Random.InitState (7);
@@ -22,7 +27,6 @@ static class Game
 		free_mode_controller.show_main = false;
 		sportCar.show_menu = false;
 		seven.show_menu = false;
-		truck_in_city_controller.isDamaged = false;
 		Host.load (level);
 		Host.step ();
 	}
@@ -59,6 +63,15 @@ static class Game
 	public static void enter (string name) => Program.contact (name, "OnTriggerEnter");
 	public static void exit (string name) => Program.contact (name, "OnTriggerExit");
 	public static void hit (string name) { Program.contact (name, "OnCollisionEnter"); Program.contact (name, "OnCollisionStay"); }
+
+	// Turns the wheel by the finger: from its top to the left (+90) or to the right (-90).
+	public static void wheel (float to_x)
+	{
+		Host.hold (280, 250);
+		Host.step ();
+		Host.move (to_x, 390);
+		Host.step ();
+	}
 
 	public static GameObject find (string name) => Host.scene.FirstOrDefault (g => g.name == name);
 	public static Drivetrain drivetrain => Levels.player.GetComponent<Drivetrain> ();

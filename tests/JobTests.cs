@@ -5,6 +5,17 @@ using Xunit;
 // One short test for each job of the game, played through the example's levels.
 public class JobTests
 {
+	// Page 2 of a level menu: each best time stands under its own picture.
+	static void page_2_best_times ()
+	{
+		PlayerPrefs.SetInt ("timeLeft4", 44);
+		PlayerPrefs.SetInt ("timeLeft5", 55);
+		PlayerPrefs.SetInt ("timeLeft6", 66);
+		Game.frames (1);
+		foreach (var (level, best) in new [] { ("Truck in City", "44s"), ("Sport Car", "55s"), ("Turn & Park", "66s") })
+			Assert.Equal (Game.drawn (level).rect.x, Game.drawn ("Your best:\n" + best).rect.x);
+	}
+
 	[Fact]
 	public void level_menu_shows_best_times_pages_and_loads_levels ()
 	{
@@ -15,12 +26,25 @@ public class JobTests
 		Assert.Equal (Game.drawn ("Parallel parking").rect.x, Game.drawn ("Your best:\n42s").rect.x);
 		Assert.Equal (2, Host.gui.Count (d => d.text == "Your best:\n-"));
 		Game.tap ("NEXT");
-		Game.frames (1);
-		Assert.True (Game.shows ("FREE MODE") && Game.shows ("Turn & Park") && Game.shows ("BACK"));
+		page_2_best_times ();
+		Assert.True (Game.shows ("BACK"));
 		Game.tap ("Truck in City");
+		Assert.True (Game.shows ("Loading..."));
 		Assert.Equal ("truck_in_city", Application.loadedLevelName);
 		Game.frames (1);
 		Assert.True (Game.shows ("City Truck parking in 2 minutes"));
+		// The level menus of truck_in_city and of the free-mode challenge, then FREE MODE.
+		Game.tap ("Other Levels");
+		Game.tap ("NEXT");
+		page_2_best_times ();
+		// The free-mode challenge's menu opens on page 2.
+		Game.start ("free_mode", free_or_not: 1);
+		Game.tap ("Other Levels");
+		page_2_best_times ();
+		Game.start ("secondScene", menu: true);
+		Game.tap ("NEXT");
+		Game.tap ("FREE MODE");
+		Assert.Equal ("free_mode", Application.loadedLevelName);
 		Assert.Empty (Host.errors);
 	}
 
@@ -43,6 +67,11 @@ public class JobTests
 		Game.tap ("Other Levels");
 		Game.frames (1);
 		Assert.True (Game.shows ("Choose the level:"));
+		Game.start ("secondScene");
+		Game.tap ("Accept challenge!");
+		Game.tap_texture ("MENU");
+		Game.tap ("Exit");
+		Assert.True (Host.quit);
 		Assert.Empty (Host.errors);
 	}
 
@@ -50,9 +79,18 @@ public class JobTests
 	public void touch_controls_drive_brake_shift_and_steer ()
 	{
 		Game.start ("unitycar222");
-		Game.tap ("Accept challenge!");
 		Vector3 start = Levels.player.transform.position;
-		Game.hold_texture ("throttle", 100);
+		Game.hold_texture ("throttle", 20);
+		Assert.Equal (1, Game.drivetrain.gear);
+		Assert.Equal (start, Levels.player.transform.position);
+		Game.tap ("Accept challenge!");
+		GUITexture throttle = Game.find ("throttle").GetComponent<GUITexture> ();
+		Host.hold (throttle.screenRect.center.x, Screen.height - throttle.screenRect.center.y);
+		Game.frames (100);
+		Assert.Equal (0.2f, throttle.color.a);
+		Host.release ();
+		Game.frames (2);
+		Assert.Equal (0.3f, throttle.color.a);
 		Assert.True (Game.drivetrain.velo > 10);
 		float moved = Vector3.Distance (start, Levels.player.transform.position);
 		Assert.True (moved > 10);
@@ -68,15 +106,19 @@ public class JobTests
 		Assert.True (Vector3.Dot (Levels.player.transform.position - before, Levels.player.transform.forward) < -1);
 
 		float heading = Levels.player.transform.eulerAngles.y;
-		Host.hold (280, 250);
-		Host.step ();
-		Host.move (420, 390);
+		MobileCarController m = Levels.player.GetComponent<MobileCarController> ();
+		Game.wheel (420);
 		Game.frames (30);
-		Assert.Equal (-90, Levels.player.GetComponent<MobileCarController> ().steeringWheelsteerAngle, 1);
+		Assert.Equal (-90, m.steeringWheelsteerAngle, 1);
 		Assert.NotEqual (heading, Levels.player.transform.eulerAngles.y, 1);
 		Host.release ();
 		Game.frames (40);
-		Assert.Equal (0, Levels.player.GetComponent<MobileCarController> ().steeringWheelsteerAngle);
+		Assert.Equal (0, m.steeringWheelsteerAngle);
+		Game.wheel (140);
+		Assert.Equal (90, m.steeringWheelsteerAngle, 1);
+		Host.release ();
+		Game.frames (40);
+		Assert.Equal (0, m.steeringWheelsteerAngle);
 		Assert.Empty (Host.errors);
 	}
 
@@ -90,6 +132,7 @@ public class JobTests
 			Game.enter (cube);
 		Game.frames (1);
 		Assert.True (Game.shows ("You have done it in 5s"));
+		Assert.Contains ("[ad] interstitial", Game.printed.ToString ());
 		Game.tap ("Other Levels");
 		Assert.Equal (5, PlayerPrefs.GetInt ("timeLeft2"));
 		Game.frames (1);
@@ -129,6 +172,19 @@ public class JobTests
 		Game.frames (1);
 		Assert.Equal (3, cameras.i);
 		Assert.Equal (CarCameras.Cameras.SmoothLookAt, carCameras.mycamera);
+
+		// A restart in reverse puts the car in gear 2: the next reverse switches again.
+		Game.tap_texture ("gear down");
+		Game.tap_texture ("gear down");
+		Game.enter ("restrict");
+		Game.frames (15);
+		Assert.Equal (3, cameras.i);
+		Game.tap_texture ("gear down");
+		Game.tap_texture ("gear down");
+		Game.frames (15);
+		Assert.Equal (4, cameras.i);
+		Game.start ("third");
+		Assert.Equal (2, Levels.camera.GetComponent<CarCamerasController> ().i);
 	}
 
 	[Fact]
@@ -148,6 +204,9 @@ public class JobTests
 		Assert.Equal ("target", driver.target_1.name);
 		Game.frames (1);
 		Assert.Single (mini.transform.GetComponentsInChildren<Transform> (), t => t.name.EndsWith ("(Clone)") && t != mini.transform);
+		float back = mini.transform.position.z;
+		Game.frames (100);
+		Assert.True (mini.transform.position.z > back + 1);
 		Assert.Empty (Host.errors);
 	}
 
@@ -156,8 +215,13 @@ public class JobTests
 	{
 		Game.start ("truck_in_city");
 		Game.tap ("Accept challenge!");
-		Game.frames (100);
+		float heading = Levels.player.transform.eulerAngles.y;
+		Game.wheel (140);
+		Game.hold_texture ("throttle", 99);
+		Host.release ();
 		Assert.True (Game.shows ("Left:118 s"));
+		Assert.False (Game.shows ("Truck Damaged"));
+		Assert.NotEqual (heading, Levels.player.transform.eulerAngles.y, 5);
 		foreach (string cube in new [] { "Cube1", "Cube2", "Cube3", "Cube4", "Cube5" })
 			Game.enter (cube);
 		Assert.True (Game.shows ("Park a Truck straight"));
@@ -182,6 +246,13 @@ public class JobTests
 		for (int n = 0; n < 300 && first.transform.position.z > -200; n++)
 			Game.frames (1);
 		Assert.True (first.transform.position.z < -200);
+		MouseCarController south = lanes.First (c => c.line == 4);
+		GameObject body = south.transform.FindChild (south.body_name).gameObject;
+		south.transform.position = new Vector3 (219, 1, -250);
+		Game.frames (2);
+		Assert.True (south.transform.position.z > 0);
+		Assert.False (body);
+		Assert.NotNull (south.transform.FindChild (south.body_name));
 		Assert.Empty (Host.errors);
 	}
 
@@ -194,8 +265,12 @@ public class JobTests
 		string[] streets = cars.Select (c => c.GetComponentInChildren<triger> ().street).ToArray ();
 		bool[] west = new bool [4], east = new bool [4];
 		for (int n = 0; n < 60; n++) {
-			Game.frames (50);
+			Game.frames (49);
+			// controllerBotCar steers at the street triger kept when the frame began.
+			string[] kept = cars.Select (c => c.GetComponentInChildren<triger> ().street).ToArray ();
+			Game.frames (1);
 			for (int c = 0; c < 4; c++) {
+				Assert.Equal (kept [c], cars [c].GetComponent<MouseCarController> ().target_1.parent.name);
 				Vector3 p = cars [c].transform.position;
 				Assert.True (p.x > 225 && p.x < 415 && p.z > -215 && p.z < 115);
 				west [c] |= p.x < 250;
@@ -217,11 +292,22 @@ public class JobTests
 		Game.tap ("Accept challenge!");
 		Game.frames (100);
 		Assert.True (Game.shows ("Left:238 s"));
+		Host.tap (10, 10);
+		Game.frames (100);
+		Assert.True (Game.shows ("Resume") && Game.shows ("Left:238 s"));
+		Game.tap ("Resume");
 		foreach (string cube in new [] { "Cube1", "Cube2", "Cube3", "Cube4" })
 			Game.enter (cube);
 		Game.frames (1);
 		Assert.Equal (3, ApplicationModel.menu_level);
 		Assert.True (Game.shows ("Replay"));
+		Assert.False (Game.shows ("Car Damaged") || Game.shows ("Time is Over"));
+
+		Game.start ("free_mode", free_or_not: 1);
+		Game.tap ("Accept challenge!");
+		Game.hit (Host.scene.First (g => g.GetComponent<controllerBotCar> () != null).name);
+		Game.frames (1);
+		Assert.True (Game.shows ("Car Damaged"));
 		Assert.Empty (Host.errors);
 	}
 }

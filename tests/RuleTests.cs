@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -67,10 +68,14 @@ public class RuleTests
 	public void truck_parks_only_with_its_trailer_in_place ()
 	{
 		accept ("third");
-		place (new Vector3 (580.86f, 87.13f, 956.64f), 1.3f);
 		GameObject trailer = Game.find ("Scania Trailer");
+		trailer.transform.position = new Vector3 (580.27f, 88.78f, 944);
+		Game.frames (1);
+		Assert.True (Game.find ("checker").activeSelf);
+		place (new Vector3 (580.86f, 87.13f, 956.64f), 1.3f);
 		trailer.transform.position = new Vector3 (704.84f, 87.39f, 900);
 		enter_all ("Cube1", "Cube2");
+		Assert.False (Game.find ("checker").activeSelf);
 		Assert.True (Game.shows ("Move to back"));
 		trailer.transform.position = new Vector3 (580.27f, 88.78f, 944);
 		trailer.transform.eulerAngles = new Vector3 (0, 1.3f, 0);
@@ -95,9 +100,11 @@ public class RuleTests
 		accept ("third");
 		Game.hit ("target");
 		Assert.False (Game.shows ("Car Damaged"));
-		Game.frames (300);
-		Host.send (Game.find ("Scania Trailer"), "OnCollisionEnter", new Collision { gameObject = Game.find ("target") });
-		Game.frames (1);
+		// Backing in beside the place: the trailer meets the yellow car behind it.
+		place (new Vector3 (582.36f, 87.13f, 958), 1.3f);
+		Game.tap_texture ("gear down");
+		Game.tap_texture ("gear down");
+		Game.hold_texture ("throttle", 60);
 		Assert.True (Game.shows ("Car Damaged"));
 
 		accept ("secondScene");
@@ -139,12 +146,17 @@ public class RuleTests
 		Game.frames (2);
 		Assert.True (Game.shows ("You have done it in 2s"));
 		Assert.Equal (0, Time.timeScale);
+		Assert.Contains ("[ad] appodeal", Game.printed.ToString ());
 		Game.tap ("Other Levels");
 		Game.frames (1);
 		Assert.Equal (4, ApplicationModel.menu_level);
 		Assert.Equal (Game.drawn ("Turn & Park").rect.x, Game.drawn ("Your best:\n2s").rect.x);
 		Assert.Equal (2, PlayerPrefs.GetInt ("timeLeft6"));
 
+		accept ("5");
+		Host.tap (10, 10);
+		Game.frames (100);
+		Assert.True (Game.shows ("Resume") && Game.shows ("Left:240 s"));
 		accept ("5");
 		Game.hit ("target");
 		Assert.True (Game.shows ("Car Damaged"));
@@ -168,10 +180,29 @@ public class RuleTests
 		Assert.Equal (0, Time.timeScale);
 		Game.tap ("Resume");
 		Assert.Equal (1, Time.timeScale);
+		Game.enter ("restrict");
+		Assert.True (Game.shows ("Let's park this big truck"));
 		Game.hit ("target_1");
 		Game.frames (1);
 		Assert.True (Game.shows ("Truck Damaged"));
 		Assert.Equal (3, ApplicationModel.menu_level);
+		Game.start ("truck_in_city");
+		Assert.True (Game.shows ("City Truck parking in 2 minutes"));
+	}
+
+	[Fact]
+	public void truck_in_city_traffic_takes_its_targets_in_turn_and_comes_back ()
+	{
+		accept ("truck_in_city");
+		MouseCarController car = Host.scene.Select (g => g.GetComponent<MouseCarController> ()).First (c => c != null);
+		List<string> targets = new List<string> { car.target_1.name };
+		for (int n = 0; n < 2000 && targets.Count < 5; n++) {
+			Game.frames (1);
+			if (car.target_1.name != targets.Last ())
+				targets.Add (car.target_1.name);
+		}
+		Assert.Equal (new [] { "target_1", "target_2", "target_3", "target_4", "target_1" }, targets);
+		Assert.True (Vector3.Distance (new Vector3 (141.44f, 1.5f, 146.06f), car.transform.position) < 2);
 	}
 
 	[Fact]
@@ -201,8 +232,10 @@ public class RuleTests
 		GameObject ahead = Host.scene.First (g => g.tag == "Car" && g != car.gameObject);
 		ahead.GetComponent<Rigidbody> ().isKinematic = true;
 		ahead.transform.position = car.transform.position + new Vector3 (0, 0, 8);
-		Game.frames (1);
+		float speed = car.GetComponent<Drivetrain> ().velo;
+		Game.frames (10);
 		Assert.False (car.GetComponent<Drivetrain> ().automatic);
+		Assert.True (car.GetComponent<Drivetrain> ().velo < speed - 2);
 	}
 
 	[Fact]
@@ -299,15 +332,19 @@ public class RuleTests
 		(string street, string point, string[] next)[] junctions = {
 			("d1", "3", new [] { "d2" }), ("d3", "d3_d2", new [] { "d2", "d3" }), ("d2", "d2_to_d3", new [] { "d3" }),
 			("d4", "d4_d3", new [] { "d3" }), ("d3", "d3_d4", new [] { "d3", "d4" }), ("d3", "d3_to_d2", new [] { "d2" }),
-			("d2", "d2_d5", new [] { "d2", "d5" }), ("d5", "d5_d3", new [] { "d3", "d5" }), ("d5", "d5_to_d1", new [] { "d1" }) };
-		foreach (var (street, point, next) in junctions)
-			for (int n = 0; n < 6; n++) {
+			("d2", "d2_d5", new [] { "d2", "d5" }), ("d5", "d5_d3", new [] { "d3", "d5" }), ("d5", "d5_to_d1", new [] { "d1" }), ("d4", "brake", new [] { "d4" }) };
+		foreach (var (street, point, next) in junctions) {
+			HashSet<string> taken = new HashSet<string> ();
+			for (int n = 0; n < 20 && taken.Count < next.Length; n++) {
 				t.street = street;
 				car.brake2 = false;
 				Host.send (t.gameObject, "OnTriggerEnter", GameObject.Find (street).transform.FindChild (point).GetComponent<Collider> ());
 				Assert.Contains (t.street, next);
 				Assert.True (car.brake2);
+				taken.Add (t.street);
 			}
+			Assert.Equal (next.Length, taken.Count);
+		}
 		t.street = "d1";
 		Host.send (t.gameObject, "OnTriggerEnter", GameObject.Find ("d3").transform.FindChild ("d3_d2").GetComponent<Collider> ());
 		Assert.Equal ("d1", t.street);
