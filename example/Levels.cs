@@ -160,7 +160,7 @@ public static class Levels
 		box (make ("red car", place + turn * (reverse ? new Vector3 (-3.2f, 0, 0) : new Vector3 (0, 0, third ? 7 : 5.5f))), new Vector3 (2, 1.5f, 4.5f), false);
 		box (make (third || reverse ? "yellow car" : "white car", place + turn * (reverse ? new Vector3 (3.2f, 0, 0) : new Vector3 (0, 0, third ? -21 : -5.5f))), new Vector3 (2, 1.5f, 4.5f), false);
 		trigger ("restrict", car.transform.TransformPoint (new Vector3 (0, 0, -25)), new Vector3 (6, 4, 4));
-		trigger ("camera_back", place + Quaternion.Euler (0, place_yaw, 0) * new Vector3 (0, 0, 8), new Vector3 (6, 4, 2));
+		trigger ("camera_back", place + turn * new Vector3 (0, 0, 8), new Vector3 (6, 4, 2));
 		if (third) {
 			trigger ("second_camera_trigger", place + new Vector3 (0, 0, -6), new Vector3 (6, 4, 2));
 			// The trailer is towed: it hangs behind the truck.
