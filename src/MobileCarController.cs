@@ -451,8 +451,9 @@ public class MobileCarController : CarController
                 GUI.DrawTexture(steeringWheelTextureRect, steeringWheelTexture);
             GUI.matrix = backupMatrix;
 
-            //strering wheel controlling
-            SteeringWheelControlling();
+            //strering wheel controlling, once a frame: OnGUI also runs for layout and input events
+            if (Event.current.type == EventType.Repaint)
+                SteeringWheelControlling();
         }
     }
     /// <summary>

@@ -453,10 +453,11 @@ public class MouseCarController : CarController
 			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
 			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
-		// Bodies 1 to 6 get zero local rotation here. The limo below sets its own 90° rotation and
-		// also enlarges the "Collider" child.
+		// Bodies 1 to 6 get zero local rotation and the "Collider" child's own scale back here. The
+		// limo below sets its own 90° rotation and enlarges that child.
 		if (_bodyCar != null) {
 			_bodyCar.transform.localEulerAngles = new Vector3 (0,0,0);
+			transform.FindChild ("Collider").localScale = new Vector3 (1,1,1);
 		}
 		if (randCar==7){
 			_bodyCar = Instantiate (Resources.Load ("Limo")) as GameObject;

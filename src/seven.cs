@@ -584,7 +584,7 @@ public class seven : MonoBehaviour
 
                 if (GUI.Button(new Rect(Screen.width / 3 + 5, 80, Screen.width / 3 - 10, Screen.height), new GUIContent(string.Empty, scr_6, "hint")))
                 {
-                    if (Application.loadedLevelName == Application.loadedLevelName)
+                    if (Application.loadedLevelName == "5")
                     {
                         ApplicationModel.menu_level = 1;
                         ApplicationModel.load = false;
@@ -931,6 +931,7 @@ public class seven : MonoBehaviour
         {
             Time.timeScale = 1f;
             ApplicationModel.menu_level = 4;
+            show_menu = false;
             if (update_result == true)
             {
                 if (five == true)

@@ -644,6 +644,9 @@ public class sportCar : MonoBehaviour
 				if (Application.loadedLevelName == "5") {
 					ApplicationModel.menu_level = 1;
 					ApplicationModel.load = false;
+					isDamaged = false;
+					isWin = false;
+					isTimeOver = false;
 
 				} else {
 					ApplicationModel.menu_3 = false;
@@ -1309,6 +1312,7 @@ public class sportCar : MonoBehaviour
 		{
 			Time.timeScale=1;
 			ApplicationModel.menu_level=4;
+			show_menu=false;
 			if(update_result==true)
 			{
 				

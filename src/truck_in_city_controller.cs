@@ -111,7 +111,7 @@ RequestInterstitial();
 
 	void OnGUI(){
 		if(ApplicationModel.menu_level==1 ||
-		   ApplicationModel.menu_level==2 )
+		   ApplicationModel.menu_level==2 && !show_menu)
 		   {
 		   	Turn_on_audio();
 		   }
@@ -642,6 +642,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 				
 			Time.timeScale=1;
 			ApplicationModel.menu_level=4;
+			show_menu=false;
 			if(update_result)
 			{
 			PlayerPrefs.SetInt("timeLeft4",result_final);
@@ -830,8 +831,11 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 		{
 			
 			
-			if(Application.loadedLevelName==Application.loadedLevelName){
+			if(Application.loadedLevelName=="truck_in_city"){
 				ApplicationModel.menu_level=1;
+				isDamaged=false;
+				isWin=false;
+				isTimeOver=false;
 				
 					ApplicationModel.load=false;
 			}
@@ -1135,7 +1139,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 			
 			name_of_new_body=body.name;
 			
-			WheelRR.transform.GetComponent<Wheel>().rimRadius=0.35f;
+			WheelRR.transform.GetComponent<Wheel>().radius=0.35f;
 			WheelRL.transform.GetComponent<Wheel>().radius=0.35f;
 			WheelFL.transform.GetComponent<Wheel>().radius=0.35f;
 			WheelFR.transform.GetComponent<Wheel>().radius=0.35f;

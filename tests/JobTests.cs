@@ -41,6 +41,8 @@ public class JobTests
 		Game.start ("free_mode", free_or_not: 1);
 		Game.tap ("Other Levels");
 		page_2_best_times ();
+		Game.tap ("Sport Car");
+		Assert.Equal ("5", Application.loadedLevelName);
 		Game.start ("secondScene", menu: true);
 		Game.tap ("NEXT");
 		Game.tap ("FREE MODE");
@@ -253,6 +255,15 @@ public class JobTests
 		Assert.True (south.transform.position.z > 0);
 		Assert.False (body);
 		Assert.NotNull (south.transform.FindChild (south.body_name));
+		// A lap after a limo, the next body has the car's own collider again.
+		bool limo = false;
+		for (int n = 0; n < 50 && !(limo && !south.body_name.StartsWith ("Limo")); n++) {
+			limo |= south.body_name.StartsWith ("Limo");
+			south.transform.position = new Vector3 (219, 1, -250);
+			Game.frames (2);
+		}
+		Assert.True (limo && !south.body_name.StartsWith ("Limo"));
+		Assert.Equal (Vector3.one, south.transform.FindChild ("Collider").localScale);
 		Assert.Empty (Host.errors);
 	}
 

@@ -157,9 +157,22 @@ public class RuleTests
 		Host.tap (10, 10);
 		Game.frames (100);
 		Assert.True (Game.shows ("Resume") && Game.shows ("Left:240 s"));
+		// Paused, then another level: it starts unpaused.
+		Game.tap ("Other Levels");
+		Game.tap ("Turn & Park");
+		Game.frames (1);
+		Game.tap ("Accept challenge!");
+		Game.frames (1);
+		Assert.False (Game.shows ("Resume"));
+		Assert.Equal (1, Time.timeScale);
 		accept ("5");
 		Game.hit ("target");
 		Assert.True (Game.shows ("Car Damaged"));
+		// Picking the same level again opens its start menu.
+		Game.tap ("Other Levels");
+		Game.tap ("Sport Car");
+		Game.frames (1);
+		Assert.True (Game.shows ("Accept challenge!"));
 		accept ("5");
 		Game.find ("Main Camera").GetComponent<sportCar> ().timeLeft = 0.01f;
 		Game.frames (2);
@@ -186,6 +199,20 @@ public class RuleTests
 		Game.frames (1);
 		Assert.True (Game.shows ("Truck Damaged"));
 		Assert.Equal (3, ApplicationModel.menu_level);
+		Game.tap ("Other Levels");
+		Game.tap ("NEXT");
+		Game.tap ("Truck in City");
+		Game.frames (1);
+		Assert.True (Game.shows ("City Truck parking in 2 minutes"));
+		// Paused, then the same level again: it starts unpaused.
+		Game.tap ("Accept challenge!");
+		Host.tap (10, 10);
+		Game.frames (1);
+		Game.tap ("Other Levels");
+		Game.tap ("Truck in City");
+		Game.tap ("Accept challenge!");
+		Game.frames (1);
+		Assert.False (Game.shows ("Resume"));
 		Game.start ("truck_in_city");
 		Assert.True (Game.shows ("City Truck parking in 2 minutes"));
 	}

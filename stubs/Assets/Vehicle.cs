@@ -91,7 +91,7 @@ public class CarCameras : MonoBehaviour
 
 public class Wheel : MonoBehaviour
 {
-	public float radius = 0.34f, rimRadius, angularVelocity;
+	public float radius = 0.34f, angularVelocity;
 	public Vector3 wheelVelo;
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's static services: GUI, Input, Screen, Time, Application, Resources,
+// Stand-in for Unity's static services: GUI, Event, Input, Screen, Time, Application, Resources,
 // PlayerPrefs, AudioListener, Debug, LayerMask. What they read and record lives in Host.cs.
 using System;
 using System.Collections.Generic;
@@ -76,6 +76,15 @@ namespace UnityEngine
 	public static class GUIUtility
 	{
 		public static void RotateAroundPivot (float angle, Vector2 pivotPoint) => GUI.matrix.rotation += angle;
+	}
+
+	// The pass OnGUI runs in: a tap's pass, or the one repaint of the frame.
+	public enum EventType { MouseUp, Repaint }
+
+	public class Event
+	{
+		public static Event current = new Event ();
+		public EventType type;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

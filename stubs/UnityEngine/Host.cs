@@ -152,6 +152,7 @@ namespace UnityEngine
 		{
 			gui.Clear ();
 			tap_used = false;
+			Event.current.type = tap_point != null ? EventType.MouseUp : EventType.Repaint;
 			foreach (MonoBehaviour b in behaviours ())
 				if (live (b)) { GUI.reset (); call (b, "OnGUI"); }
 		}
