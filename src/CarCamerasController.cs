@@ -167,13 +167,11 @@ public class CarCamerasController : MonoBehaviour
     #endregion
     int scale_widht(int input)
     {
-        float output = (Screen.width * input ) / 1366;
-        return (int)output;
+        return (Screen.width * input ) / 1366;
     }
     int scale_height(int input)
     {
-        float output = (Screen.height * input ) / 730;
-        return (int)output;
+        return (Screen.height * input ) / 730;
     }
     void OnGUI()
     {

@@ -117,18 +117,14 @@ public class MobileCarController : CarController
         float steerCorrection = 0;
         if (isComp == true)
         {
-            float angle_1 = 0;
             //calculating angle between car and target on it left
             Vector3 dir_trafic_1 = transform.InverseTransformPoint(target_1.position);
-            angleBetween1 = Mathf.Atan2(dir_trafic_1.x, dir_trafic_1.z);
             angleBetween1 = Mathf.Atan2(dir_trafic_1.x, dir_trafic_1.z) * Mathf.Rad2Deg;
-            angle_1 = angleBetween1;
             Vector3 dir_mini = transform.InverseTransformPoint(mini.position);
-            ApplicationModel.angle_between_mini = Mathf.Atan2(dir_mini.x, dir_mini.z);
             ApplicationModel.angle_between_mini = Mathf.Atan2(dir_mini.x, dir_mini.z) * Mathf.Rad2Deg;
             ApplicationModel.distance_to_mini = Vector3.Distance(gameObject.transform.position, mini.transform.position);
             // A 25 degree error gives 0.5; 50 degrees or more gives full lock.
-            steerCorrection = Mathf.Clamp(angle_1 / 50, -1, 1);
+            steerCorrection = Mathf.Clamp(angleBetween1 / 50, -1, 1);
 
 
             // mini counts as blocking when it lies within 14 degrees of straight ahead and under
@@ -289,14 +285,11 @@ public class MobileCarController : CarController
     /// </summary>
     Rect ResizeGUI(Rect _rect)
     {
-        float FilScreenWidth = _rect.width / 800;
-        float rectWidth = FilScreenWidth * Screen.width;
-        float FilScreenHeight = _rect.height / 600;
-        float rectHeight = FilScreenHeight * Screen.height;
+        float rectWidth = _rect.width / 800 * Screen.width;
+        float rectHeight = _rect.height / 600 * Screen.height;
         rectX = (_rect.x / 800) * Screen.width;
         rectY = (_rect.y / 600) * Screen.height;
-        Rect rect = new Rect(rectX, rectY, rectWidth, rectHeight);
-        return rect;
+        return new Rect(rectX, rectY, rectWidth, rectHeight);
     }
 
 
@@ -399,16 +392,14 @@ public class MobileCarController : CarController
     /// </summary>
     private int scale_widht(int input)
     {
-        float widht = Screen.width * input / 1366;
-        return (int)(widht);
+        return Screen.width * input / 1366;
     }
     /// <summary>
     /// Same scaling against a 730 pixel high layout; at 1080 high, 80 becomes 118.
     /// </summary>
     private int scale_height(int input)
     {
-        float widht = Screen.height * input / 730;
-        return (int)(widht);
+        return Screen.height * input / 730;
     }
     void OnGUI()
     {

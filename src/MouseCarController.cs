@@ -72,25 +72,21 @@ public class MouseCarController : CarController
 		}
 		// Without isComp, throttle, brake and steer stay at the zero set above.
 		if(isComp){
-			float angleBetween = 0;
 			if (target_1 != null)
 			{
 				Vector3 localTarget = transform.InverseTransformPoint(target_1.position);
-				angleBetween1 = Mathf.Atan2(localTarget.x, localTarget.z); 
 				// Atan2 of the local x and z gives the angle from the car's forward axis: 0
 				// straight ahead, positive to the right, ±180 behind. A target at local (1, 0, 1)
 				// gives 45°.
 				angleBetween1 = Mathf.Atan2(localTarget.x, localTarget.z) * Mathf.Rad2Deg;
 			}
-           
-			angleBetween = angleBetween1;
 
 			if (Application.loadedLevelName == "5" || Application.loadedLevelName == "6") {
 				GameObject nearest = FindClosestEnemy ();
 
 				// Full lock is reached at 50 degrees. For example, 20° gives 0.4 and 80° clamps to
 				// 1.
-				steerInput = Mathf.Clamp (angleBetween / 50, -1, 1);
+				steerInput = Mathf.Clamp (angleBetween1 / 50, -1, 1);
 				if (nearest != null) {
 
 					throttleInput = 0f;
@@ -121,12 +117,11 @@ public class MouseCarController : CarController
 				// assigned there.
 				if (Application.loadedLevelName != "free_mode") {
 					Vector3 localTarget2 = transform.InverseTransformPoint (mini.position);
-					ApplicationModel.angle_between_mini = Mathf.Atan2 (localTarget2.x, localTarget2.z); 
 					ApplicationModel.angle_between_mini = Mathf.Atan2 (localTarget2.x, localTarget2.z) * Mathf.Rad2Deg;
 					ApplicationModel.distance_to_mini = Vector3.Distance (gameObject.transform.position, mini.transform.position);
 				}
 
-				steerInput = Mathf.Clamp (angleBetween / 50, -1, 1);
+				steerInput = Mathf.Clamp (angleBetween1 / 50, -1, 1);
 				// Brakes when mini is within ±14° ahead and closer than 15 units. For example, an
 				// angle of 10 with a distance of 12 brakes, while an angle of 20 does not.
 				if (ApplicationModel.angle_between_mini > -14f && ApplicationModel.angle_between_mini < 14 && ApplicationModel.distance_to_mini < 15 && Application.loadedLevelName != "free_mode") {
@@ -264,42 +259,25 @@ public class MouseCarController : CarController
 			}
 
 				if (other.gameObject.name == "target") {
-					int firstFrame1 = 0, firstFrame2 = 0, firstFrame3 = 0;
 					// Rotation and spin are zeroed before the move so the car arrives level and
 					// not turning.
 					transform.eulerAngles = new Vector3 (0, 0, 0);
 					gameObject.GetComponent<Rigidbody> ().angularVelocity = new Vector3 (0, 0, 0);
 					if (line == 1) {
-						if (firstFrame1 == 1) {
-							firstFrame1 = 0;
-						}
 						transform.position = new Vector3 (244.9f, 1, -242.8f);
-						firstFrame1 = 1;
 					}
 					if (line == 2) {
-						if (firstFrame2 == 1) {
-							firstFrame2 = 0;
-						}
 						transform.position = new Vector3 (241.2f, 1, -242.8f);
-						firstFrame2 = 1;
 					} 
 					if (line == 3) {
-						if (firstFrame3 == 1) {
-							firstFrame3 = 0;
-						}
 						transform.position = new Vector3 (237.1f, 1, -242.8f);
-						firstFrame3 = 1;
 					} 
 					if (line == 4) {
-						if (firstFrame3 == 1) {
-							firstFrame3 = 0;
-						}
 							// The body is replaced before the teleport. This lane's car then faces
 							// 180° about Y, unlike lanes 1 to 3.
 							Change_car ();
 						transform.position = new Vector3 (221.27f, 1, 20.89f);
 						transform.eulerAngles = new Vector3 (0, 180, 0);
-						firstFrame3 = 1;
 					} 
 
 				}
@@ -315,13 +293,9 @@ public class MouseCarController : CarController
 	{
 		GameObject[] gos = GameObject.FindGameObjectsWithTag ("Car");
 		GameObject closest = null;
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
 		foreach(GameObject go in gos){
 			Vector3 localTarget = transform.InverseTransformPoint(go.transform.position);
-			float angle = 0;
-			angle = Mathf.Atan2(localTarget.x, localTarget.z);
-			angle = Mathf.Atan2(localTarget.x, localTarget.z) * Mathf.Rad2Deg;
+			float angle = Mathf.Atan2(localTarget.x, localTarget.z) * Mathf.Rad2Deg;
 
 			// Only the world-Z gap is measured, not straight-line distance.
 			float f = Mathf.Abs(gameObject.transform.position.z - go.transform.position.z);
@@ -350,7 +324,7 @@ public class MouseCarController : CarController
 	/// WheelRR and WheelRL.
 	/// </summary>
 	private void Change_car(){
-		GameObject _wheel_L3, _wheel_L4, _wheel_R3, wheel_R4, _bodyCar = null, _wheel_L2=null, _wheel_R2 = null;
+		GameObject _wheel_L3, _wheel_L4, _wheel_R3, wheel_R4, _bodyCar = null;
 		int randCar = UnityEngine.Random.Range(1, 8);
 
 		Destroy (transform.FindChild (body_name).gameObject);
@@ -461,8 +435,7 @@ public class MouseCarController : CarController
 		}
 		if (randCar==7){
 			_bodyCar = Instantiate (Resources.Load ("Limo")) as GameObject;
-			GameObject Collider = transform.FindChild ("Collider").gameObject;
-			Collider.transform.localScale = new Vector3 (1.25f, 1.15f, 2.07f);
+			transform.FindChild ("Collider").localScale = new Vector3 (1.25f, 1.15f, 2.07f);
 			_bodyCar.transform.parent = transform;
 			_bodyCar.transform.localScale = new Vector3 (1,1,0.97f);
 			_bodyCar.transform.localPosition = new Vector3 (-0.18f,-1.03f,-0.44f);

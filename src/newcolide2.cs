@@ -1583,20 +1583,14 @@ public class newcolide2 : MonoBehaviour
 	private int scale_widht (int input)
 	{
 	
-		float fl = ((float)Screen.width * input / 1366);
-	
-		int scaled = (int)fl;
-		return scaled;
+		return (int)((float)Screen.width * input / 1366);
 	
 	}
 
 	private int scale_height (int input)
 	{
 	
-		float fl = ((float)Screen.height * input / 730);
-	
-		int scaled = (int)fl;
-		return scaled;
+		return (int)((float)Screen.height * input / 730);
 	
 	}
 

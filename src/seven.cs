@@ -347,11 +347,9 @@ public class seven : MonoBehaviour
 
 
         string text00 = string.Empty;
-        string text01 = string.Empty;
 
         text = "Accept challenge!";
         text00 = "Drive&Park";
-        text01 = "Reverse parking";
 
         GUI.BeginGroup(new Rect(left, 0f, (float)groupWidth, (float)groupHeight));
         labelstyle.fontSize = scale_widht(36);
@@ -802,10 +800,8 @@ public class seven : MonoBehaviour
             ad_showed = false;
         }
 
-        string text;
         GUIStyle button1;
         string text2 = string.Empty;
-        text = "Replay";
         button1 = new GUIStyle(GUI.skin.button);
         button1.fontSize = 20;
         button1.normal.textColor = Color.green;
@@ -831,7 +827,6 @@ public class seven : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("timeLeft5") == 0)
                 {
-                    float value1 = Mathf.RoundToInt(GameTime - timeLeft);
                     result_final = Mathf.RoundToInt(GameTime - timeLeft);
                     text2 = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
                     update_result = true;
@@ -851,7 +846,6 @@ public class seven : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("timeLeft6") == 0)
                 {
-                    float value1 = Mathf.RoundToInt(GameTime - timeLeft);
                     result_final = Mathf.RoundToInt(GameTime - timeLeft);
                     text2 = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
                     update_result = true;
@@ -1053,12 +1047,10 @@ public class seven : MonoBehaviour
 
     int scale_widht(int input)
     {
-        float s = ((Screen.width * input) / 1366);
-        return (int)(s);
+        return Screen.width * input / 1366;
     }
     int scale_height(int input)
     {
-        float s = ((Screen.height * input) / 730);
-        return (int)(s);
+        return Screen.height * input / 730;
     }
 }

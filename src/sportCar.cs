@@ -1465,14 +1465,12 @@ public class sportCar : MonoBehaviour
 
 	int scale_widht(int input)
 	{
-		float width =  Screen.width * input / 1366;
-		return (int)width;
+		return Screen.width * input / 1366;
 	}
 
 	int scale_height(int input)
 	{
-		float height = Screen.height * input / 730;
-		return (int)height;
+		return Screen.height * input / 730;
 	}
 	
 }

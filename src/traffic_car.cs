@@ -32,8 +32,6 @@ public class traffic_car : MonoBehaviour {
 	{
 		int lol=Random.Range (1, 5);
 		
-		GameObject num_car =null;
-		
 		GameObject g = new GameObject();
 		
 		if (lol == 1) {

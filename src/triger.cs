@@ -144,9 +144,7 @@ public class triger : MonoBehaviour {
 
 	        var relative = transform.InverseTransformPoint(go.transform.position);
 
-		var angle = Mathf.Atan2 (relative.x , relative.z);
-
-angle = Mathf.Atan2 (relative.x, relative.z) * 180 / Mathf.PI;
+		var angle = Mathf.Atan2 (relative.x, relative.z) * 180 / Mathf.PI;
 
 	        Vector3 diff = go.transform.position - position;
 	        float curDistance = diff.sqrMagnitude;

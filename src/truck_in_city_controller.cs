@@ -332,7 +332,6 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 		float half_width = (Screen.width - widths) / 2f;
 		float half_height = (Screen.height - heights) / 1;
 		
-		string full_time = string.Empty;
 		
 		string play = string.Empty;
 		string first_start_text =string.Empty;
@@ -342,7 +341,6 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 			
 			play = "Accept challenge!";
 			first_start_text="City Truck parking in 2 minutes";
-			full_time="Truck parking";
 		
 		
 		GUI.BeginGroup(new Rect(half_width, 0 , widths, heights));
@@ -538,7 +536,6 @@ ad_showed=false;
 		string point=string.Empty;
 		GUIStyle style= new GUIStyle(GUI.skin.button);
 		
-		string	score = "Replay";
 			style = new GUIStyle(GUI.skin.button);
 			style.fontSize = 20;
 			style.normal.textColor = Color.green;
@@ -557,7 +554,6 @@ ad_showed=false;
 			style.normal.textColor = Color.green;
 		style.hover.textColor = Color.green;
 			if(PlayerPrefs.GetInt("timeLeft4")==0f){
-				float result=Mathf.RoundToInt(GameTime-timeLeft);
 				result_final=Mathf.RoundToInt(GameTime-timeLeft);
 			
 			point ="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
@@ -934,12 +930,10 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 	}
 	
 	int scale_widht(int input){
-		float result=(Screen.width * input)/1366;
-		return (int)result;
+		return (Screen.width * input)/1366;
 	}
 	int scale_height(int input){
-		float result=(Screen.height * input)/730;
-		return (int)result;
+		return (Screen.height * input)/730;
 	}
 	void Turn_on_audio(){
 		AudioListener.volume=(1);
