@@ -450,8 +450,8 @@ public class CarCamerasController : MonoBehaviour
                     GUI.Box(new Rect(0, scale_height(5), buttonWidth, scale_height(50)), string.Empty, LoadUsernameStyle);
                     GUI.Box(new Rect(0, 5, buttonWidth, 50), string.Empty, LoadUsernameStyle);
                     GUI.Box(new Rect(0, 5, buttonWidth, 50), text_mode, LoadUsernameStyle);
-                    LoadUsernameStyle.normal.textColor = Color.green; ;
-                    LoadUsernameStyle.hover.textColor = Color.green; ;
+                    LoadUsernameStyle.normal.textColor = Color.green;
+                    LoadUsernameStyle.hover.textColor = Color.green;
                     LoadUsernameStyle.fontSize = scale_widht(55);
                     GUI.EndGroup();
                     GUI.BeginGroup(new Rect(buttonX, buttonY, buttonWidth, buttonHeight));
@@ -466,8 +466,8 @@ public class CarCamerasController : MonoBehaviour
                         GUI.enabled = false;
                         resume_text = false;
                     }
-                    LoadUsernameStyle.normal.textColor = Color.white; ;
-                    LoadUsernameStyle.hover.textColor = Color.white; ;
+                    LoadUsernameStyle.normal.textColor = Color.white;
+                    LoadUsernameStyle.hover.textColor = Color.white;
                     GUI.Box(new Rect(scale_widht(10), scale_height(170), buttonWidth - scale_widht(20), scale_height(80)), string.Empty, LoadUsernameStyle);
         
                     if (GUI.Button(new Rect(scale_widht(10), scale_height(170), buttonWidth - scale_widht(20), scale_height(80)), "Other Levels", LoadUsernameStyle))
@@ -777,7 +777,7 @@ public class CarCamerasController : MonoBehaviour
                         Touch touch = Input.GetTouch(x);
                         if (touch.phase != TouchPhase.Ended)
                         {
-                            if (MENU != null && MENU != null)
+                            if (MENU != null)
                             {
                                 if (MENU.HitTest(touch.position) && !resume_text)
                                 {

@@ -1855,7 +1855,7 @@ public class newcolide2 : MonoBehaviour
 			
 				 mini = (GameObject)Instantiate (Resources.Load ("Mini Cooper"));
 
-				 GameObject miniBody = (GameObject)mini.transform.FindChild ("body").gameObject;
+				 GameObject miniBody = mini.transform.FindChild ("body").gameObject;
 				 Destroy (miniBody);
 			
 				Debug.Log ("it is null");
@@ -1863,7 +1863,7 @@ public class newcolide2 : MonoBehaviour
 			
 			} else {
 			
-				GameObject miniBody = (GameObject)mini.transform.FindChild (name_of_new_body).gameObject;
+				GameObject miniBody = mini.transform.FindChild (name_of_new_body).gameObject;
 				Destroy (miniBody);
 			
 			}
@@ -1874,15 +1874,15 @@ public class newcolide2 : MonoBehaviour
 			mini.GetComponent<SoundController> ().engineThrottle = engineThrottle;
 
 		
-			GameObject Wheels = (GameObject)mini.transform.FindChild ("Wheels").gameObject;
+			GameObject Wheels = mini.transform.FindChild ("Wheels").gameObject;
 		
-			GameObject WheelFL = (GameObject)Wheels.transform.FindChild ("WheelFL").gameObject;
+			GameObject WheelFL = Wheels.transform.FindChild ("WheelFL").gameObject;
 		
-			GameObject WheelFR = (GameObject)Wheels.transform.FindChild ("WheelFR").gameObject;
+			GameObject WheelFR = Wheels.transform.FindChild ("WheelFR").gameObject;
 		
-			GameObject WheelRR = (GameObject)Wheels.transform.FindChild ("WheelRR").gameObject;
+			GameObject WheelRR = Wheels.transform.FindChild ("WheelRR").gameObject;
 		
-			GameObject WheelRL = (GameObject)Wheels.transform.FindChild ("WheelRL").gameObject;
+			GameObject WheelRL = Wheels.transform.FindChild ("WheelRL").gameObject;
 
 		
 			if (create_body == 1) {
@@ -2106,7 +2106,7 @@ public class newcolide2 : MonoBehaviour
 			
 				new_body = (GameObject)Instantiate (Resources.Load ("Limo"));
 			
-				GameObject col_mini_cooper = (GameObject)mini.transform.FindChild ("Collider").gameObject;
+				GameObject col_mini_cooper = mini.transform.FindChild ("Collider").gameObject;
 			
 				col_mini_cooper.transform.localScale = new Vector3 (1.25f, 1.15f, 2.07f);
 			

@@ -351,9 +351,9 @@ public class seven : MonoBehaviour
         text = "Accept challenge!";
         text00 = "Drive&Park";
 
-        GUI.BeginGroup(new Rect(left, 0f, (float)groupWidth, (float)groupHeight));
+        GUI.BeginGroup(new Rect(left, 0f, groupWidth, groupHeight));
         labelstyle.fontSize = scale_widht(36);
-        GUI.Box(new Rect(0f, (float)scale_height(5), groupWidth, scale_height(50)), string.Empty, labelstyle);
+        GUI.Box(new Rect(0f, scale_height(5), groupWidth, scale_height(50)), string.Empty, labelstyle);
 
         GUI.Box(new Rect(0f, 5, groupWidth, 50), string.Empty, labelstyle);
         GUI.Box(new Rect(0f, 5, groupWidth, 50), text00, labelstyle);
@@ -363,10 +363,10 @@ public class seven : MonoBehaviour
         labelstyle.fontSize = scale_widht(55);
         GUI.EndGroup();
 
-        GUI.BeginGroup(new Rect(left, top, (float)groupWidth, (float)groupHeight));
+        GUI.BeginGroup(new Rect(left, top, groupWidth, groupHeight));
 
-        GUI.Box(new Rect((float)scale_widht(10), scale_height(80), (float)(groupWidth - scale_widht(20)), (float)scale_height(80)), text, labelstyle);
-        if (GUI.Button(new Rect((float)scale_widht(10), (float)scale_height(80), (float)(groupWidth - scale_widht(20)), (float)scale_height(80)), text, labelstyle))
+        GUI.Box(new Rect(scale_widht(10), scale_height(80), groupWidth - scale_widht(20), scale_height(80)), text, labelstyle);
+        if (GUI.Button(new Rect(scale_widht(10), scale_height(80), groupWidth - scale_widht(20), scale_height(80)), text, labelstyle))
         {
             ApplicationModel.menu_level = 2;
             inicialize(); 
@@ -375,8 +375,8 @@ public class seven : MonoBehaviour
         labelstyle.normal.textColor = Color.white;
         labelstyle.hover.textColor = Color.white;
 
-        GUI.Box(new Rect((float)scale_widht(10), (float)scale_height(170), (float)(groupWidth - scale_widht(20)), (float)scale_height(80)), string.Empty, labelstyle);
-        if (GUI.Button(new Rect((float)scale_widht(10), (float)scale_height(170), (float)(groupWidth - scale_widht(20)), (float)scale_height(80)), "Other Levels", labelstyle))
+        GUI.Box(new Rect(scale_widht(10), scale_height(170), groupWidth - scale_widht(20), scale_height(80)), string.Empty, labelstyle);
+        if (GUI.Button(new Rect(scale_widht(10), scale_height(170), groupWidth - scale_widht(20), scale_height(80)), "Other Levels", labelstyle))
         {
             ApplicationModel.menu_level = 4;
             if (update_result == true)
@@ -393,8 +393,8 @@ public class seven : MonoBehaviour
             }
         }
 
-        GUI.Box(new Rect((float)scale_widht(10), (float)scale_height(260), (float)(groupWidth - scale_widht(20)), (float)scale_height(80)), "Exit", labelstyle);
-        if (GUI.Button(new Rect((float)scale_widht(10), (float)scale_height(260), (float)(groupWidth - scale_widht(20)), (float)scale_height(80)), "Exit", labelstyle))
+        GUI.Box(new Rect(scale_widht(10), scale_height(260), groupWidth - scale_widht(20), scale_height(80)), "Exit", labelstyle);
+        if (GUI.Button(new Rect(scale_widht(10), scale_height(260), groupWidth - scale_widht(20), scale_height(80)), "Exit", labelstyle))
         {
             if (update_result == true)
             {
@@ -893,7 +893,7 @@ public class seven : MonoBehaviour
             {
                 button1.fontSize = scale_widht(40);
             }
-            GUI.Box(new Rect(new Rect(0f, 0f, menu_width, menu_height)), text2, button1);
+            GUI.Box(new Rect(0f, 0f, menu_width, menu_height), text2, button1);
 
             button1.fontSize = scale_widht(60);
             if (GUI.Button(new Rect(10f, 100 + move_left_down_text, menu_width - 20, 90f), "Replay", button1))

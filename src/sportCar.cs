@@ -1272,7 +1272,7 @@ public class sportCar : MonoBehaviour
 			}
 			
 			
-			GUI.Box (new Rect (new Rect (0, 0, width, height)), s2, guiStyle); //Dibujamos la GUI.Box
+			GUI.Box (new Rect (0, 0, width, height), s2, guiStyle); //Dibujamos la GUI.Box
 			
 			guiStyle.fontSize = scale_widht(60); 
 			if(GUI.Button(new Rect(10,100+ww,width-20,90),"Replay",guiStyle))

@@ -608,7 +608,7 @@ ad_showed=false;
 		
 		
 			
-			GUI.Box(new Rect(new Rect(0,0, width, height)), point, style);
+			GUI.Box(new Rect(0,0, width, height), point, style);
 			style.fontSize = scale_widht(60);
 			if (GUI.Button (new Rect (10, 100+score_height, width-20, 90), "Replay", style)) {
 				AudioListener.volume=1;

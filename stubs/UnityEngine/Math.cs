@@ -100,7 +100,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public Rect (Rect r) : this (r.x, r.y, r.width, r.height) { }
 		public Vector2 center => new Vector2 (x + width / 2, y + height / 2);
 		public bool Contains (Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 		public bool Contains (Vector3 p) => Contains ((Vector2)p);
