@@ -671,7 +671,7 @@ public class seven : MonoBehaviour
         GetComponent<CarCamerasController>().i = 2;
         GetComponent<CarCamerasController>().change_view();
         cam_pos1 = true;
-        timeLeft = 240;
+        timeLeft = GameTime;
         message = m0;
         ApplicationModel.menu_level = 2;
         Time.timeScale = 1f;

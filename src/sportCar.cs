@@ -1010,7 +1010,7 @@ public class sportCar : MonoBehaviour
 		
 		cam_pos1 = true;
 		
-		timeLeft = 240;
+		timeLeft = GameTime;
 		message = m0;
 		
 		

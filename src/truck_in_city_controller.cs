@@ -506,7 +506,7 @@ scania.transform.position=new Vector3(202.4f,0.28f,20.91f);
 	i=5;
 	GetComponent<CarCamerasController>().change_view();
 	cam_pos1=true;
-	timeLeft=120f;
+	timeLeft=GameTime;
 		 message="Park a Truck";
 		ApplicationModel.menu_level=2;
 		Time.timeScale=1;
