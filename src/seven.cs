@@ -346,17 +346,17 @@ public class seven : MonoBehaviour
         string text = string.Empty;
 
 
-        string text00 = string.Empty;
+        string title = string.Empty;
 
         text = "Accept challenge!";
-        text00 = "Drive&Park";
+        title = "Drive&Park";
 
         GUI.BeginGroup(new Rect(left, 0f, groupWidth, groupHeight));
         labelstyle.fontSize = scale_widht(36);
         GUI.Box(new Rect(0f, scale_height(5), groupWidth, scale_height(50)), string.Empty, labelstyle);
 
         GUI.Box(new Rect(0f, 5, groupWidth, 50), string.Empty, labelstyle);
-        GUI.Box(new Rect(0f, 5, groupWidth, 50), text00, labelstyle);
+        GUI.Box(new Rect(0f, 5, groupWidth, 50), title, labelstyle);
 
         labelstyle.normal.textColor = Color.green;
         labelstyle.hover.textColor = Color.green;
@@ -416,19 +416,19 @@ public class seven : MonoBehaviour
     void show_main_menu()
     {
 
-        string text1 = "-";
-        string text2 = "-";
-        string text3 = "-";
-        string text4 = "-";
-        string text5 = "-";
-        string text6 = "-";
-        string text00 = "Choose the level:";
+        string time_finish1 = "-";
+        string time_finish2 = "-";
+        string time_finish3 = "-";
+        string time_finish4 = "-";
+        string time_finish5 = "-";
+        string time_finish6 = "-";
+        string title = "Choose the level:";
         if (PlayerPrefs.GetInt("timeLeft1") == 0)
         {
         }
         else
         {
-            text1 = PlayerPrefs.GetInt("timeLeft1") + "s";
+            time_finish1 = PlayerPrefs.GetInt("timeLeft1") + "s";
         }
 
         if (PlayerPrefs.GetInt("timeLeft2") == 0)
@@ -436,21 +436,21 @@ public class seven : MonoBehaviour
         }
         else
         {
-            text2 = PlayerPrefs.GetInt("timeLeft2") + "s";
+            time_finish2 = PlayerPrefs.GetInt("timeLeft2") + "s";
         }
         if (PlayerPrefs.GetInt("timeLeft3") == 0)
         {
         }
         else
         {
-            text3 = PlayerPrefs.GetInt("timeLeft3") + "s";
+            time_finish3 = PlayerPrefs.GetInt("timeLeft3") + "s";
         }
         if (PlayerPrefs.GetInt("timeLeft4") == 0)
         {
         }
         else
         {
-            text4 = PlayerPrefs.GetInt("timeLeft4") + "s";
+            time_finish4 = PlayerPrefs.GetInt("timeLeft4") + "s";
         }
 
         if (PlayerPrefs.GetInt("timeLeft5") == 0)
@@ -458,14 +458,14 @@ public class seven : MonoBehaviour
         }
         else
         {
-            text5 = PlayerPrefs.GetInt("timeLeft5") + "s";
+            time_finish5 = PlayerPrefs.GetInt("timeLeft5") + "s";
         }
         if (PlayerPrefs.GetInt("timeLeft6") == 0)
         {
         }
         else
         {
-            text6 = PlayerPrefs.GetInt("timeLeft6") + "s";
+            time_finish6 = PlayerPrefs.GetInt("timeLeft6") + "s";
         }
 
         GUIStyle labelstyle;
@@ -481,7 +481,7 @@ public class seven : MonoBehaviour
 
         if (menu2_3 == true)
         {
-            text00 = "Loading...";
+            title = "Loading...";
             labelstyle.normal.textColor = Color.red;
             labelstyle.hover.textColor = Color.red;
         }
@@ -492,7 +492,7 @@ public class seven : MonoBehaviour
             GUI.Box(new Rect(0f, 10, Screen.width, Screen.height), string.Empty, labelstyle);
             GUI.Box(new Rect(0f, 10, Screen.width, Screen.height), string.Empty, labelstyle);
             GUI.Box(new Rect(0f, 10, Screen.width, Screen.height), string.Empty, labelstyle);
-            GUI.Box(new Rect(0f, 10, Screen.width, Screen.height), text00, labelstyle);
+            GUI.Box(new Rect(0f, 10, Screen.width, Screen.height), title, labelstyle);
 
             labelstyle.fontSize = 36;
             labelstyle.normal.textColor = Color.white;
@@ -555,16 +555,16 @@ public class seven : MonoBehaviour
             
             GUI.backgroundColor = Color.red;
 
-            GUI.Box(new Rect(0f, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + text2 + "", labelstyle);
-            GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + text1 + "", labelstyle);
-            GUI.Box(new Rect((2 * Screen.width / 3) + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + text3 + "", labelstyle);
+            GUI.Box(new Rect(0f, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish2 + "", labelstyle);
+            GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish1 + "", labelstyle);
+            GUI.Box(new Rect((2 * Screen.width / 3) + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish3 + "", labelstyle);
             free_mode2.fontSize = scale_widht(38);
 
             }
             else
             {
-                var center = Screen.width - scale_widht(230);
-                if (GUI.Button(new Rect(center, 10, scale_widht(230), scale_height(60)), "FREE MODE", free_mode2))
+                var free_mode_x = Screen.width - scale_widht(230);
+                if (GUI.Button(new Rect(free_mode_x, 10, scale_widht(230), scale_height(60)), "FREE MODE", free_mode2))
                 {
                     ApplicationModel.menu_3 = false;
                     Time.timeScale = 1f;
@@ -611,26 +611,26 @@ public class seven : MonoBehaviour
 
                 GUI.backgroundColor = Color.red;
 
-                GUI.Box(new Rect(0f, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + text4 + "", labelstyle);
-                GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + text5 + "", labelstyle);
-                GUI.Box(new Rect((2 * Screen.width / 3) + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + text6 + "", labelstyle);
+                GUI.Box(new Rect(0f, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish4 + "", labelstyle);
+                GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish5 + "", labelstyle);
+                GUI.Box(new Rect((2 * Screen.width / 3) + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish6 + "", labelstyle);
 
         }
 
         string text_for_button = string.Empty;
-            float cloick_top = 10f;
+            float next_x = 10f;
             if (page_number == 1)
             {
                 text_for_button = "NEXT";
-                cloick_top = Screen.width - scale_widht(220);
+                next_x = Screen.width - scale_widht(220);
             }
             if (page_number == 2)
             {
                 text_for_button = "BACK";
-                cloick_top = 0;
+                next_x = 0;
             }
             free_mode2.fontSize = scale_widht(38);
-            if (GUI.Button(new Rect(cloick_top, 10, scale_widht(220), scale_height(60)), text_for_button, free_mode2))
+            if (GUI.Button(new Rect(next_x, 10, scale_widht(220), scale_height(60)), text_for_button, free_mode2))
             {
                 if (text_for_button == "NEXT")
                 {
@@ -800,16 +800,16 @@ public class seven : MonoBehaviour
             ad_showed = false;
         }
 
-        GUIStyle button1;
-        string text2 = string.Empty;
-        button1 = new GUIStyle(GUI.skin.button);
-        button1.fontSize = 20;
-        button1.normal.textColor = Color.green;
-        button1.hover.textColor = Color.green;
-        button1.alignment = TextAnchor.UpperCenter;
+        GUIStyle labelstyle;
+        string endMessage = string.Empty;
+        labelstyle = new GUIStyle(GUI.skin.button);
+        labelstyle.fontSize = 20;
+        labelstyle.normal.textColor = Color.green;
+        labelstyle.hover.textColor = Color.green;
+        labelstyle.alignment = TextAnchor.UpperCenter;
         int menu_width = 500;
         int menu_height = 420;
-        int move_left_down_text = 40;
+        int button_offset = 40;
 
         if (five == true) {
             message = "Park between Yellow and RED car";
@@ -821,25 +821,25 @@ public class seven : MonoBehaviour
 
         if (isWin == true)
         {
-            button1.normal.textColor = Color.green;
-            button1.hover.textColor = Color.green;
+            labelstyle.normal.textColor = Color.green;
+            labelstyle.hover.textColor = Color.green;
             if (five == true)
             {
                 if (PlayerPrefs.GetInt("timeLeft5") == 0)
                 {
                     result_final = Mathf.RoundToInt(GameTime - timeLeft);
-                    text2 = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
+                    endMessage = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
                     update_result = true;
                 }
                 else if (PlayerPrefs.GetInt("timeLeft5") > Mathf.RoundToInt(GameTime - timeLeft))
                 {
-                    text2 = "You have done it faster! \n Your new time is " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
+                    endMessage = "You have done it faster! \n Your new time is " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
                     update_result = true;
                     result_final = Mathf.RoundToInt(GameTime - timeLeft);
                 }
                 else if (PlayerPrefs.GetInt("timeLeft5") <= Mathf.RoundToInt(GameTime - timeLeft))
                 {
-                    text2 = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s" + "\n Your best result is  " + PlayerPrefs.GetInt("timeLeft5") + "s";
+                    endMessage = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s" + "\n Your best result is  " + PlayerPrefs.GetInt("timeLeft5") + "s";
                 }
             }
             if (six == true)
@@ -847,18 +847,18 @@ public class seven : MonoBehaviour
                 if (PlayerPrefs.GetInt("timeLeft6") == 0)
                 {
                     result_final = Mathf.RoundToInt(GameTime - timeLeft);
-                    text2 = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
+                    endMessage = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
                     update_result = true;
                 }
                 else if (PlayerPrefs.GetInt("timeLeft6") > Mathf.RoundToInt(GameTime - timeLeft))
                 {
-                    text2 = "You have done it faster! \n Your new time is " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
+                    endMessage = "You have done it faster! \n Your new time is " + Mathf.RoundToInt(GameTime - timeLeft) + "s";
                     update_result = true;
                     result_final = Mathf.RoundToInt(GameTime - timeLeft);
                 }
                 else if (PlayerPrefs.GetInt("timeLeft6") <= Mathf.RoundToInt(GameTime - timeLeft))
                 {
-                    text2 = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s" + "\n Your best result is  " + PlayerPrefs.GetInt("timeLeft6") + "s";
+                    endMessage = "You have done it in " + Mathf.RoundToInt(GameTime - timeLeft) + "s" + "\n Your best result is  " + PlayerPrefs.GetInt("timeLeft6") + "s";
                 }
             }
         }
@@ -868,35 +868,35 @@ public class seven : MonoBehaviour
         GUI.BeginGroup(new Rect(menu_left, menu_top, menu_width, menu_height));
 
 
-        GUI.Box(new Rect(0f, 0f, menu_width, menu_height), string.Empty, button1);
-        GUI.Box(new Rect(0f, 0f, menu_width, menu_height), string.Empty, button1);
-        GUI.Box(new Rect(0f, 0f, menu_width, menu_height), string.Empty, button1);
+        GUI.Box(new Rect(0f, 0f, menu_width, menu_height), string.Empty, labelstyle);
+        GUI.Box(new Rect(0f, 0f, menu_width, menu_height), string.Empty, labelstyle);
+        GUI.Box(new Rect(0f, 0f, menu_width, menu_height), string.Empty, labelstyle);
 
-        button1.fontSize = scale_widht(60);
+        labelstyle.fontSize = scale_widht(60);
 
         if (ApplicationModel.menu_level != 2)
         {
             if (isDamaged == true)
             {
-                button1.normal.textColor = Color.red;
-                button1.hover.textColor = Color.red;
-                text2 = "Car Damaged";
+                labelstyle.normal.textColor = Color.red;
+                labelstyle.hover.textColor = Color.red;
+                endMessage = "Car Damaged";
             }
             if (isTimeOver == true)
             {
-                button1.normal.textColor = Color.red;
-                button1.hover.textColor = Color.red;
-                text2 = "Time is Over";
+                labelstyle.normal.textColor = Color.red;
+                labelstyle.hover.textColor = Color.red;
+                endMessage = "Time is Over";
             }
 
             if (isWin == true)
             {
-                button1.fontSize = scale_widht(40);
+                labelstyle.fontSize = scale_widht(40);
             }
-            GUI.Box(new Rect(0f, 0f, menu_width, menu_height), text2, button1);
+            GUI.Box(new Rect(0f, 0f, menu_width, menu_height), endMessage, labelstyle);
 
-            button1.fontSize = scale_widht(60);
-            if (GUI.Button(new Rect(10f, 100 + move_left_down_text, menu_width - 20, 90f), "Replay", button1))
+            labelstyle.fontSize = scale_widht(60);
+            if (GUI.Button(new Rect(10f, 100 + button_offset, menu_width - 20, 90f), "Replay", labelstyle))
             {
 
                 AudioListener.volume = 1f;
@@ -907,8 +907,8 @@ public class seven : MonoBehaviour
         }
         else
         {
-            button1.fontSize = scale_widht(70);
-            if (GUI.Button(new Rect(10f, 100 + move_left_down_text, menu_width - 20, 90f), "Resume", button1))
+            labelstyle.fontSize = scale_widht(70);
+            if (GUI.Button(new Rect(10f, 100 + button_offset, menu_width - 20, 90f), "Resume", labelstyle))
             {
                 AudioListener.volume = 1f;
                 AudioListener.pause = false;
@@ -916,12 +916,12 @@ public class seven : MonoBehaviour
                 Time.timeScale = 1f;
             }
         }
-        button1.fontSize = scale_widht(50);
+        labelstyle.fontSize = scale_widht(50);
 
-        button1.normal.textColor = Color.white;
-        button1.hover.textColor = Color.white;
+        labelstyle.normal.textColor = Color.white;
+        labelstyle.hover.textColor = Color.white;
 
-        if (GUI.Button(new Rect(10f, 210 + move_left_down_text, menu_width - 20, 70f), "Other Levels", button1))
+        if (GUI.Button(new Rect(10f, 210 + button_offset, menu_width - 20, 70f), "Other Levels", labelstyle))
         {
             Time.timeScale = 1f;
             ApplicationModel.menu_level = 4;
@@ -940,7 +940,7 @@ public class seven : MonoBehaviour
             }
         }
 
-        if (GUI.Button(new Rect(120f, 300 + move_left_down_text, menu_width - 220, 70f), "Exit", button1))
+        if (GUI.Button(new Rect(120f, 300 + button_offset, menu_width - 220, 70f), "Exit", labelstyle))
         {
             if (update_result == true)
             {

@@ -354,40 +354,40 @@ public class sportCar : MonoBehaviour
 		guiStyle. normal.textColor = Color.green;
 		guiStyle.hover.textColor = Color.green;
 		guiStyle.alignment = TextAnchor.UpperCenter;
-		int w3 = scale_widht(600);
-		int h3 = scale_height(340);
+		int menu_width = scale_widht(600);
+		int menu_height = scale_height(340);
 		
-		float xPos2 = (Screen.width - w3)/2f;
-		float yPos2 = (Screen.height - h3)/1f;
+		float menu_left = (Screen.width - menu_width)/2f;
+		float menu_top = (Screen.height - menu_height)/1f;
 		
-		string s1 = string.Empty;
-		string s2 = string.Empty;
+		string accept_text = string.Empty;
+		string title = string.Empty;
 
-		s1 = "Accept challenge!";
-		s2 = "Sport Car parking";
+		accept_text = "Accept challenge!";
+		title = "Sport Car parking";
 		
 
 
 		
 		
 		
-		GUI.BeginGroup (new Rect (xPos2, 0, w3, h3));
+		GUI.BeginGroup (new Rect (menu_left, 0, menu_width, menu_height));
 		guiStyle.fontSize = scale_widht(36); 
-		GUI.Box (new Rect (0, scale_height(5), w3, scale_height(50)), string.Empty, guiStyle);
-		GUI.Box (new Rect (0, 5, w3, 50), string.Empty, guiStyle);
-		GUI.Box (new Rect (0, 5, w3, 50), s2, guiStyle);
+		GUI.Box (new Rect (0, scale_height(5), menu_width, scale_height(50)), string.Empty, guiStyle);
+		GUI.Box (new Rect (0, 5, menu_width, 50), string.Empty, guiStyle);
+		GUI.Box (new Rect (0, 5, menu_width, 50), title, guiStyle);
 		guiStyle. normal.textColor = Color.green;
 		guiStyle.hover.textColor = Color.green;
 		guiStyle.fontSize = scale_widht(55); 
 		GUI.EndGroup ();
 		
 		
-		GUI.BeginGroup (new Rect (xPos2, yPos2, w3, h3)); 
+		GUI.BeginGroup (new Rect (menu_left, menu_top, menu_width, menu_height)); 
 	
 	
 
-		GUI.Box (new Rect (scale_widht(10), scale_height(80), w3 - scale_widht(20), scale_height(80)), s1, guiStyle);
-		if(GUI.Button(new Rect(scale_widht(10),scale_height(80),w3-scale_widht(20),scale_height(80)),s1,guiStyle))
+		GUI.Box (new Rect (scale_widht(10), scale_height(80), menu_width - scale_widht(20), scale_height(80)), accept_text, guiStyle);
+		if(GUI.Button(new Rect(scale_widht(10),scale_height(80),menu_width-scale_widht(20),scale_height(80)),accept_text,guiStyle))
 		{
 			
 			ApplicationModel.menu_level=2;
@@ -396,8 +396,8 @@ public class sportCar : MonoBehaviour
 		}
 		guiStyle. normal.textColor = Color.white;
 		guiStyle.hover.textColor = Color.white;
-		GUI.Box (new Rect (scale_widht(10), scale_height(170), w3 - scale_widht(20), scale_height(80)), string.Empty, guiStyle);
-		if(GUI.Button(new Rect(scale_widht(10),scale_height(170),w3-scale_widht(20),scale_height(80)),"Other Levels",guiStyle))
+		GUI.Box (new Rect (scale_widht(10), scale_height(170), menu_width - scale_widht(20), scale_height(80)), string.Empty, guiStyle);
+		if(GUI.Button(new Rect(scale_widht(10),scale_height(170),menu_width-scale_widht(20),scale_height(80)),"Other Levels",guiStyle))
 		{
 			
 			ApplicationModel.menu_level=4;
@@ -418,8 +418,8 @@ public class sportCar : MonoBehaviour
 			
 		}
 		
-		GUI.Box (new Rect (scale_widht(10), scale_height(260), w3 - scale_widht(20), scale_height(80)), "Exit", guiStyle);
-		if(GUI.Button(new Rect(scale_widht(10),scale_height(260),w3-scale_widht(20),scale_height(80)),"Exit",guiStyle))
+		GUI.Box (new Rect (scale_widht(10), scale_height(260), menu_width - scale_widht(20), scale_height(80)), "Exit", guiStyle);
+		if(GUI.Button(new Rect(scale_widht(10),scale_height(260),menu_width-scale_widht(20),scale_height(80)),"Exit",guiStyle))
 		{
 			if(update_result==true)
 			{
@@ -449,15 +449,15 @@ public class sportCar : MonoBehaviour
 
 	private void show_main_menu()
 	{
-		string S1="-";
-		string S2="-";
-		string S3="-";
-		string S4="-";
-		string S5="-";
-		string S6="-";
+		string time_finish1="-";
+		string time_finish2="-";
+		string time_finish3="-";
+		string time_finish4="-";
+		string time_finish5="-";
+		string time_finish6="-";
 
 
-		string ss1 = "Choose the level:";
+		string title = "Choose the level:";
 		
 
 		
@@ -467,7 +467,7 @@ public class sportCar : MonoBehaviour
 		}
 		else
 		{
-			S1 = PlayerPrefs.GetInt ("timeLeft1") + "s";
+			time_finish1 = PlayerPrefs.GetInt ("timeLeft1") + "s";
 		}
 
 		if (PlayerPrefs.GetInt ("timeLeft2") == 0)
@@ -476,7 +476,7 @@ public class sportCar : MonoBehaviour
 		}
 		else
 		{
-			S2 = "" + PlayerPrefs.GetInt ("timeLeft2") + "s";
+			time_finish2 = "" + PlayerPrefs.GetInt ("timeLeft2") + "s";
 		}
 
 		if (PlayerPrefs.GetInt ("timeLeft3") == 0) {
@@ -484,7 +484,7 @@ public class sportCar : MonoBehaviour
 		}
 		else
 		{
-			S3="" + PlayerPrefs.GetInt ("timeLeft3") + "s";
+			time_finish3="" + PlayerPrefs.GetInt ("timeLeft3") + "s";
 		}
 		if(PlayerPrefs.GetInt ("timeLeft4") == 0)
 		{
@@ -492,7 +492,7 @@ public class sportCar : MonoBehaviour
 		}
 		else
 		{
-			S4="" + PlayerPrefs.GetInt ("timeLeft4") + "s";
+			time_finish4="" + PlayerPrefs.GetInt ("timeLeft4") + "s";
 		}
 
 		if(PlayerPrefs.GetInt ("timeLeft5") == 0)
@@ -501,7 +501,7 @@ public class sportCar : MonoBehaviour
 		}
 		else
 		{
-			S5="" + PlayerPrefs.GetInt ("timeLeft5") + "s";
+			time_finish5="" + PlayerPrefs.GetInt ("timeLeft5") + "s";
 		}
 		
 		if(PlayerPrefs.GetInt ("timeLeft6") == 0)
@@ -510,7 +510,7 @@ public class sportCar : MonoBehaviour
 		}
 		else
 		{
-			S6="" + PlayerPrefs.GetInt ("timeLeft6") + "s";
+			time_finish6="" + PlayerPrefs.GetInt ("timeLeft6") + "s";
 		}
 		GUIStyle guiStyle = new GUIStyle (GUI.skin.button);
 		
@@ -528,7 +528,7 @@ public class sportCar : MonoBehaviour
 		
 		if(menu2_3==true)
 		{
-			ss1="Loading...";
+			title="Loading...";
 			guiStyle.normal.textColor=Color.red;
 			guiStyle.hover.textColor=Color.red;
 		}
@@ -538,7 +538,7 @@ public class sportCar : MonoBehaviour
 		GUI.Box (new Rect (0, 10, Screen.width, Screen.height), string.Empty, guiStyle);
 		GUI.Box (new Rect (0, 10, Screen.width, Screen.height), string.Empty, guiStyle);
 		GUI.Box (new Rect (0, 10, Screen.width, Screen.height), string.Empty, guiStyle);
-		GUI.Box (new Rect (0, 10, Screen.width, Screen.height), ss1, guiStyle);
+		GUI.Box (new Rect (0, 10, Screen.width, Screen.height), title, guiStyle);
 		guiStyle. fontSize = 36;
 		guiStyle. normal.textColor=Color.white;
 		guiStyle.hover.textColor=Color.white;
@@ -607,9 +607,9 @@ public class sportCar : MonoBehaviour
 			guiStyle.hover.textColor=Color.white;
 
 			GUI.backgroundColor = Color.red;
-			GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + S2 + "",guiStyle);
-			GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + S1 + "",guiStyle);
-			GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + S3 + "",guiStyle);
+			GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish2 + "",guiStyle);
+			GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish1 + "",guiStyle);
+			GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish3 + "",guiStyle);
 
 
 
@@ -618,8 +618,8 @@ public class sportCar : MonoBehaviour
 		else
 		{
 
-			float xxx = Screen.width - scale_widht (230);
-			if (GUI.Button (new Rect (xxx, 10, scale_widht (230), scale_height (60)), "FREE MODE", free_mode2)) {
+			float free_mode_x = Screen.width - scale_widht (230);
+			if (GUI.Button (new Rect (free_mode_x, 10, scale_widht (230), scale_height (60)), "FREE MODE", free_mode2)) {
 				ApplicationModel.menu_3 = false;
 				Time.timeScale = 1;
 				menu2_3 = true;
@@ -677,37 +677,37 @@ public class sportCar : MonoBehaviour
 			guiStyle.hover.textColor=Color.white;
 			
 			GUI.backgroundColor = Color.red;
-			GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + S4 + "",guiStyle);
-			GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + S5 + "",guiStyle);
-			GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + S6 + "",guiStyle);
+			GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish4 + "",guiStyle);
+			GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish5 + "",guiStyle);
+			GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish6 + "",guiStyle);
 		}
 
 
 
-		string ss2=string.Empty;
-		float ll=10.0f;
+		string next_txt=string.Empty;
+		float next_x=10.0f;
 		if(page_number==1)
 		{
-			ss2="NEXT";
-			ll=Screen.width-scale_widht(220);
+			next_txt="NEXT";
+			next_x=Screen.width-scale_widht(220);
 
 		}
 		if(page_number==2)
 		{
-			ss2="BACK";
-			ll=0;
+			next_txt="BACK";
+			next_x=0;
 
 		}
 
 		free_mode2.fontSize= scale_widht(38);
 
-		if(GUI.Button(new Rect(ll,10,scale_widht(220),scale_height(60)), ss2,free_mode2)) 
+		if(GUI.Button(new Rect(next_x,10,scale_widht(220),scale_height(60)), next_txt,free_mode2)) 
 		{
-			if(ss2=="NEXT")
+			if(next_txt=="NEXT")
 			{
 				page_number=2;
 			}
-			if(ss2=="BACK")
+			if(next_txt=="BACK")
 			{
 				page_number=1;
 			}
@@ -717,7 +717,7 @@ public class sportCar : MonoBehaviour
 
 	private void create_car(int line)
 	{
-		int rnd=Random.Range(1,8);
+		int randCar=Random.Range(1,8);
 		Vector3 new_car_place=new Vector3(229.9f,1.0f,-242.8f);
 		mini = (GameObject)Instantiate (Resources.Load ("Mini Cooper"));  // Mini Cooper
 		Destroy(mini.transform.FindChild ("body").gameObject);
@@ -727,7 +727,7 @@ public class sportCar : MonoBehaviour
 		GameObject WRR = wheels.transform.FindChild ("WheelRR").gameObject;
 		GameObject WRL = wheels.transform.FindChild ("WheelRL").gameObject;
 		GameObject body = null;
-		if (rnd == 1) {
+		if (randCar == 1) {
 			
 			body = (GameObject)Instantiate (Resources.Load ("SUV"));
 			body.transform.parent=mini.transform;
@@ -745,7 +745,7 @@ public class sportCar : MonoBehaviour
 			
 			
 		}
-		if(rnd==2)
+		if(randCar==2)
 		{
 
 			body = (GameObject)Instantiate (Resources.Load ("Taxi"));
@@ -762,7 +762,7 @@ public class sportCar : MonoBehaviour
 			WFL.transform.GetComponent<Wheel>().radius=0.4f;
 			WFR.transform.GetComponent<Wheel>().radius=0.4f;
 		}
-		if(rnd==3)
+		if(randCar==3)
 		{
 
 			body = (GameObject)Instantiate (Resources.Load ("Saloon"));
@@ -779,7 +779,7 @@ public class sportCar : MonoBehaviour
 			WFL.transform.GetComponent<Wheel>().radius=0.4f;
 			WFR.transform.GetComponent<Wheel>().radius=0.4f;
 		}
-		if(rnd==4)
+		if(randCar==4)
 		{
 
 			body = (GameObject)Instantiate (Resources.Load ("CopCar"));
@@ -796,7 +796,7 @@ public class sportCar : MonoBehaviour
 			WFL.transform.GetComponent<Wheel>().radius=0.4f;
 			WFR.transform.GetComponent<Wheel>().radius=0.4f;
 		}
-		if(rnd==5)
+		if(randCar==5)
 		{
 
 			body = (GameObject)Instantiate (Resources.Load ("Coupe"));
@@ -813,7 +813,7 @@ public class sportCar : MonoBehaviour
 			WFL.transform.GetComponent<Wheel>().radius=0.4f;
 			WFR.transform.GetComponent<Wheel>().radius=0.4f;
 		}
-		if(rnd==6)
+		if(randCar==6)
 		{
 
 			body = (GameObject)Instantiate (Resources.Load ("Pickup_Truck"));
@@ -830,7 +830,7 @@ public class sportCar : MonoBehaviour
 			WFL.transform.GetComponent<Wheel>().radius=0.4f;
 			WFR.transform.GetComponent<Wheel>().radius=0.4f;
 		}
-		if(rnd==7)
+		if(randCar==7)
 		{
 
 			body = (GameObject)Instantiate (Resources.Load ("Limo"));
@@ -850,7 +850,7 @@ public class sportCar : MonoBehaviour
 			WFL.transform.GetComponent<Wheel>().radius=0.4f;
 			WFR.transform.GetComponent<Wheel>().radius=0.4f;
 		}
-		if(rnd!=7)
+		if(randCar!=7)
 		{
 			body.transform.localEulerAngles=new Vector3(0,0,0);
 		}
@@ -1055,9 +1055,9 @@ public class sportCar : MonoBehaviour
 		guiStyle.font = myFont;
 
 		int width = 420;
-		float posX5 = (Screen.width - width) / 2f;
+		float left = (Screen.width - width) / 2f;
 		int height = 50;
-		float posY5 = 0;
+		float top = 0;
 
 
 	
@@ -1093,8 +1093,8 @@ public class sportCar : MonoBehaviour
 				if (message != message2) {
 					guiStyle.fontSize = 35; 
 					width   = 540;
-					posX5   = (Screen.width - width) / 2f;
-					posY5	= (Screen.height - height) / 3f;
+					left   = (Screen.width - width) / 2f;
+					top	= (Screen.height - height) / 3f;
 					if (MessTime <= 1) {
 						MessTime = 0;
 						isImortantMessage = false;
@@ -1109,16 +1109,16 @@ public class sportCar : MonoBehaviour
 			guiStyle.alignment = TextAnchor.UpperCenter;
 			if(isImortantMessage==false)
 			{
-				GUI.Box (new Rect (posX5, posY5, width, height), "", guiStyle);
+				GUI.Box (new Rect (left, top, width, height), "", guiStyle);
 			}
-			GUI.Box (new Rect (posX5, posY5, width, height), message, guiStyle);
+			GUI.Box (new Rect (left, top, width, height), message, guiStyle);
 
 			guiStyle. normal.textColor = Color.red;
 			guiStyle.hover.textColor = Color.red;
 			guiStyle.fontSize = 30; 
-			posX5   = (Screen.width - width) / 2f;
+			left   = (Screen.width - width) / 2f;
 			width = 200;
-			posX5 = (Screen.width - width) / 2f;
+			left = (Screen.width - width) / 2f;
 			GUI.Box (new Rect (scale_widht(90) , 5, width, scale_height(50)), "", guiStyle); //Dibujamos la GUI.Box
 			GUI.Box (new Rect(scale_widht(90), 5, width, scale_height(50)), "Left:" + Mathf.RoundToInt(timeLeft) + " s",guiStyle); //Dibujamos la GUI.Box
 		
@@ -1148,7 +1148,7 @@ public class sportCar : MonoBehaviour
 			ad_showed=false;
 		}
 		
-		string s2=string.Empty;
+		string endMessage=string.Empty;
 		
 		
 		GUIStyle guiStyle = new GUIStyle (GUI.skin.button);
@@ -1160,7 +1160,7 @@ public class sportCar : MonoBehaviour
 		
 		int width = 500;
 		int height = 420;
-		int ww=40;
+		int button_offset=40;
 
 
 		if(five)
@@ -1184,7 +1184,7 @@ public class sportCar : MonoBehaviour
 				if(PlayerPrefs.GetInt ("timeLeft5")==0)
 				{
 					result_final=Mathf.RoundToInt(GameTime - timeLeft);
-					s2="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
+					endMessage="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
 					
 					update_result=true;
 				}
@@ -1192,7 +1192,7 @@ public class sportCar : MonoBehaviour
 				{
 					if(PlayerPrefs.GetInt ("timeLeft5")>Mathf.RoundToInt(GameTime-timeLeft))
 					{
-						s2="You have done it faster! \n Your new time is "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
+						endMessage="You have done it faster! \n Your new time is "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
 						update_result=true;
 						result_final=Mathf.RoundToInt(GameTime - timeLeft);
 					}
@@ -1200,7 +1200,7 @@ public class sportCar : MonoBehaviour
 					{
 						if(PlayerPrefs.GetInt ("timeLeft5")<=Mathf.RoundToInt(GameTime-timeLeft))
 						{
-							s2="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s\n Your best result is  " + PlayerPrefs.GetInt ("timeLeft5") +"s";
+							endMessage="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s\n Your best result is  " + PlayerPrefs.GetInt ("timeLeft5") +"s";
 						}
 						
 					}
@@ -1212,7 +1212,7 @@ public class sportCar : MonoBehaviour
 				if(PlayerPrefs.GetInt ("timeLeft6")==0)
 				{
 					result_final=Mathf.RoundToInt(GameTime - timeLeft);
-					s2="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
+					endMessage="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
 
 					update_result=true;
 				}
@@ -1220,7 +1220,7 @@ public class sportCar : MonoBehaviour
 				{
 					if(PlayerPrefs.GetInt ("timeLeft6")>Mathf.RoundToInt(GameTime-timeLeft))
 					{
-						s2="You have done it faster! \n Your new time is "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
+						endMessage="You have done it faster! \n Your new time is "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
 						update_result=true;
 						result_final=Mathf.RoundToInt(GameTime - timeLeft);
 					}
@@ -1228,7 +1228,7 @@ public class sportCar : MonoBehaviour
 					{
 						if(PlayerPrefs.GetInt ("timeLeft6")<=Mathf.RoundToInt(GameTime-timeLeft))
 						{
-							s2="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s\n Your best result is  " + PlayerPrefs.GetInt ("timeLeft6") +"s";
+							endMessage="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s\n Your best result is  " + PlayerPrefs.GetInt ("timeLeft6") +"s";
 						}
 						
 					}
@@ -1239,10 +1239,10 @@ public class sportCar : MonoBehaviour
 
 		}
 		
-		float xPos3 = (Screen.width - width)/2f;
-		float yPos3 = (Screen.height - height)/2f;
+		float menu_left = (Screen.width - width)/2f;
+		float menu_top = (Screen.height - height)/2f;
 		
-		GUI.BeginGroup (new Rect (xPos3, yPos3, width, height));
+		GUI.BeginGroup (new Rect (menu_left, menu_top, width, height));
 		
 		GUI.Box (new Rect (0, 0, width, height), "", guiStyle);
 		GUI.Box (new Rect (0, 0, width, height), "", guiStyle); //Dibujamos la GUI.Box
@@ -1256,14 +1256,14 @@ public class sportCar : MonoBehaviour
 			{
 				guiStyle.normal.textColor=Color.red;
 				guiStyle.hover.textColor=Color.red;
-				s2="Car Damaged";
+				endMessage="Car Damaged";
 			}
 			
 			if(isTimeOver)
 			{
 				guiStyle.normal.textColor=Color.red;
 				guiStyle.hover.textColor=Color.red;
-				s2="Time is Over";
+				endMessage="Time is Over";
 			}
 			
 			if(isWin==true)
@@ -1272,10 +1272,10 @@ public class sportCar : MonoBehaviour
 			}
 			
 			
-			GUI.Box (new Rect (0, 0, width, height), s2, guiStyle); //Dibujamos la GUI.Box
+			GUI.Box (new Rect (0, 0, width, height), endMessage, guiStyle); //Dibujamos la GUI.Box
 			
 			guiStyle.fontSize = scale_widht(60); 
-			if(GUI.Button(new Rect(10,100+ww,width-20,90),"Replay",guiStyle))
+			if(GUI.Button(new Rect(10,100+button_offset,width-20,90),"Replay",guiStyle))
 			{
 				
 				AudioListener.volume = 1.0F;
@@ -1290,7 +1290,7 @@ public class sportCar : MonoBehaviour
 		{
 			
 			guiStyle.fontSize = scale_widht(70); 
-			if(GUI.Button(new Rect(10,100+ww,width-20,90),"Resume",guiStyle))
+			if(GUI.Button(new Rect(10,100+button_offset,width-20,90),"Resume",guiStyle))
 			{
 				
 				
@@ -1308,7 +1308,7 @@ public class sportCar : MonoBehaviour
 		guiStyle. normal.textColor=Color.white;
 		guiStyle.hover.textColor=Color.white;
 		
-		if(GUI.Button(new Rect(10,210+ww,width-20,70),"Other Levels",guiStyle))
+		if(GUI.Button(new Rect(10,210+button_offset,width-20,70),"Other Levels",guiStyle))
 		{
 			Time.timeScale=1;
 			ApplicationModel.menu_level=4;
@@ -1330,7 +1330,7 @@ public class sportCar : MonoBehaviour
 		}
 		
 		
-		if((GUI.Button(new Rect(120,300+ww,width-220,70),"Exit",guiStyle)))
+		if((GUI.Button(new Rect(120,300+button_offset,width-220,70),"Exit",guiStyle)))
 		{
 			if(update_result==true)
 			{

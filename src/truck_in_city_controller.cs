@@ -329,8 +329,8 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 		
 		int widths = scale_widht(600);
 		int heights = scale_height(340);
-		float half_width = (Screen.width - widths) / 2f;
-		float half_height = (Screen.height - heights) / 1;
+		float menu_left = (Screen.width - widths) / 2f;
+		float menu_top = (Screen.height - heights) / 1;
 		
 		
 		string play = string.Empty;
@@ -343,7 +343,7 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 			first_start_text="City Truck parking in 2 minutes";
 		
 		
-		GUI.BeginGroup(new Rect(half_width, 0 , widths, heights));
+		GUI.BeginGroup(new Rect(menu_left, 0 , widths, heights));
 		style.fontSize = scale_widht(36);
 		GUI.Box(new Rect(0,scale_height(5), widths, scale_height(50)),string.Empty, style);
 		GUI.Box(new Rect(0, 5, widths, 50), string.Empty, style);
@@ -355,7 +355,7 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 			style.fontSize=scale_widht(55);
 		GUI.EndGroup();
 		
-		GUI.BeginGroup(new Rect(half_width, half_height , widths, heights));
+		GUI.BeginGroup(new Rect(menu_left, menu_top , widths, heights));
 		
 		GUI.Box(new Rect(scale_widht(10), scale_height(80), widths-scale_widht(20), scale_height(80)), play, style);
 		if(GUI.Button (new Rect (scale_widht(10), scale_height(80), widths-scale_widht(20), scale_height(80)), play, style)){
@@ -407,10 +407,10 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 		style.font=font_1;
 		
 		int width = 420;
-		float half = (Screen.width - width) / 2f;
+		float left = (Screen.width - width) / 2f;
 		int height = 50;
 		
-		float y_half=0;
+		float top=0;
 		style = new GUIStyle(GUI.skin.button);
 		style.fontSize = 20;
 		style.normal.textColor = Color.green;
@@ -439,8 +439,8 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 				
 			
 			width =540;
-			half = (Screen.width - width) / 2f;
-			 y_half = (Screen.height - height) / 3f;
+			left = (Screen.width - width) / 2f;
+			 top = (Screen.height - height) / 3f;
 			
 			
 			if(MessTime<=1){
@@ -457,10 +457,10 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 		
 			if(!isImortantMessage)
 			{
-				GUI.Box(new Rect(half, y_half, width, height), string .Empty, style);
+				GUI.Box(new Rect(left, top, width, height), string .Empty, style);
 			}
 		
-			GUI.Box(new Rect(half, y_half, width, height),message, style);
+			GUI.Box(new Rect(left, top, width, height),message, style);
 		
 	
 		style.normal.textColor = Color.red;
@@ -469,11 +469,11 @@ Font font_1 = (Font)Resources.Load("Fonts/comic", typeof(Font));
 		style.fontSize = 30;
 		
 		
-        half = (Screen.width - width) / 2f;
+        left = (Screen.width - width) / 2f;
 		
 		width=200;
 		height=50;
-		half = (Screen.width - width) / 2f;
+		left = (Screen.width - width) / 2f;
 		GUI.Box(new Rect(scale_widht(90), 5, width, scale_height(50)), string .Empty, style);
 		
 		GUI.Box(new Rect(scale_widht(90), 5, width, scale_height(50)),"Left:"+ Mathf.RoundToInt(timeLeft) + " s", style);
@@ -533,7 +533,7 @@ ShowInterstitial();
 ad_showed=false;
 	}
 }
-		string point=string.Empty;
+		string endMessage=string.Empty;
 		GUIStyle style= new GUIStyle(GUI.skin.button);
 		
 			style = new GUIStyle(GUI.skin.button);
@@ -545,7 +545,7 @@ ad_showed=false;
 		
 		int width = 500;
 		int height = 420;
-		int score_height=40;
+		int button_offset=40;
 		
 		message = "Park between Yellow and RED car";
 		
@@ -556,7 +556,7 @@ ad_showed=false;
 			if(PlayerPrefs.GetInt("timeLeft4")==0f){
 				result_final=Mathf.RoundToInt(GameTime-timeLeft);
 			
-			point ="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
+			endMessage ="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
 			
 			update_result=true;
 			}
@@ -564,22 +564,22 @@ ad_showed=false;
 			
 			else{
 				if(PlayerPrefs.GetInt("timeLeft4")>Mathf.RoundToInt(GameTime-timeLeft)){
-			point ="You have done it faster! \n Your new time is "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
+			endMessage ="You have done it faster! \n Your new time is "+Mathf.RoundToInt(GameTime-timeLeft)+"s";
 			update_result=true;
 			result_final=Mathf.RoundToInt(GameTime-timeLeft);
 			}
 			
 			else if(PlayerPrefs.GetInt("timeLeft4")<=Mathf.RoundToInt(GameTime-timeLeft)){
-				point ="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s\n Your best result is  "+PlayerPrefs.GetInt("timeLeft4")+"s";
+				endMessage ="You have done it in "+Mathf.RoundToInt(GameTime-timeLeft)+"s\n Your best result is  "+PlayerPrefs.GetInt("timeLeft4")+"s";
 			}
 			}
 			}
 		
-		float half_width = (Screen.width - width) / 2f;
-		float half_height = (Screen.height - height) / 2f;
+		float menu_left = (Screen.width - width) / 2f;
+		float menu_top = (Screen.height - height) / 2f;
 		
 		
-		GUI.BeginGroup(new Rect(half_width, half_height , width, height));
+		GUI.BeginGroup(new Rect(menu_left, menu_top , width, height));
 		GUI.Box(new Rect(0,0, width, height), string.Empty, style);
 		GUI.Box(new Rect(0,0, width, height), string.Empty, style);
 		GUI.Box(new Rect(0,0, width, height), string.Empty, style);
@@ -591,13 +591,13 @@ ad_showed=false;
 			if (isDamaged) {
 			style.normal.textColor = Color.red;
 		style.hover.textColor = Color.red;
-			point = "Truck Damaged";
+			endMessage = "Truck Damaged";
 		}	
 			
 			if (isTimeOver) {
 			style.normal.textColor = Color.red;
 		style.hover.textColor = Color.red;
-			point = "Time is Over";
+			endMessage = "Time is Over";
 		}	
 			
 			if(isWin){
@@ -608,9 +608,9 @@ ad_showed=false;
 		
 		
 			
-			GUI.Box(new Rect(0,0, width, height), point, style);
+			GUI.Box(new Rect(0,0, width, height), endMessage, style);
 			style.fontSize = scale_widht(60);
-			if (GUI.Button (new Rect (10, 100+score_height, width-20, 90), "Replay", style)) {
+			if (GUI.Button (new Rect (10, 100+button_offset, width-20, 90), "Replay", style)) {
 				AudioListener.volume=1;
 					AudioListener.pause=false;
 				
@@ -620,7 +620,7 @@ ad_showed=false;
 }
 else{
 	style.fontSize = scale_widht(65);
-	if (GUI.Button (new Rect (10, 100+score_height, width-20, 90), "Resume", style)) {
+	if (GUI.Button (new Rect (10, 100+button_offset, width-20, 90), "Resume", style)) {
 				AudioListener.volume=1;
 					AudioListener.pause=false;
 				
@@ -634,7 +634,7 @@ else{
 style.normal.textColor = Color.white;
 		style.hover.textColor = Color.white;
 			
-if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", style)) {
+if (GUI.Button (new Rect (10, 210+button_offset, width-20, 70), "Other Levels", style)) {
 				
 			Time.timeScale=1;
 			ApplicationModel.menu_level=4;
@@ -646,7 +646,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 			}
 			}
 			
-			if (GUI.Button (new Rect (120, 300+score_height, width-220, 70), "Exit", style)) {
+			if (GUI.Button (new Rect (120, 300+button_offset, width-220, 70), "Exit", style)) {
 				if(update_result)
 			{
 			PlayerPrefs.SetInt("timeLeft4",result_final);
@@ -666,7 +666,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 		string result_4="-";
 		string result_5="-";
 		string result_6="-";
-		string loading_text = "Choose the level:";
+		string title = "Choose the level:";
 		if(PlayerPrefs.GetInt("timeLeft1")==0){
 			result_1="-";
 		}
@@ -724,7 +724,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 		style.fontSize=55;
 		
 		if(menu2_3){
-			loading_text="Loading...";
+			title="Loading...";
 			style.normal.textColor = Color.red;
 		style.hover.textColor = Color.red;
 		}
@@ -734,7 +734,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 		GUI.Box(new Rect(0,10, Screen.width, Screen.height), string.Empty, style);
 		GUI.Box(new Rect(0,10, Screen.width, Screen.height), string.Empty, style);
 		GUI.Box(new Rect(0,10, Screen.width, Screen.height), string.Empty, style);
-		GUI.Box(new Rect(0,10, Screen.width, Screen.height), loading_text, style);
+		GUI.Box(new Rect(0,10, Screen.width, Screen.height), title, style);
 		style.fontSize = 36;
 		style.normal.textColor = Color.white;
 		style.hover.textColor = Color.white;
@@ -815,8 +815,8 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 		
 		}
 		else{
-			float button_width = Screen.width-scale_widht(230);
-			if(GUI.Button(new Rect(button_width, 10, scale_widht(230), scale_height(60)),"FREE MODE", free_mode2))
+			float free_mode_x = Screen.width-scale_widht(230);
+			if(GUI.Button(new Rect(free_mode_x, 10, scale_widht(230), scale_height(60)),"FREE MODE", free_mode2))
 		{
 			ApplicationModel.menu_3=false;
 			Time.timeScale=1;
@@ -884,17 +884,17 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 		
 		
 		string back_next_text = string.Empty;
-		float back_next_width = 10;
+		float next_x = 10;
 		if(page_number==1){
 			back_next_text="NEXT";
-			back_next_width = Screen.width -scale_widht(220);
+			next_x = Screen.width -scale_widht(220);
 		}
 		if(page_number==2){
 			back_next_text="BACK";
-			back_next_width = 0;
+			next_x = 0;
 		}
 		free_mode2.fontSize=scale_widht(38);
-		if(GUI.Button(new Rect(back_next_width, 10, scale_widht(220), scale_height(60)),back_next_text, free_mode2))
+		if(GUI.Button(new Rect(next_x, 10, scale_widht(220), scale_height(60)),back_next_text, free_mode2))
 		{
 			if(back_next_text=="NEXT"){
 				page_number=2;
@@ -947,8 +947,8 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 	
 	
 	void create_car(Vector3 pos_car){
-		int i = Random.Range(1, 7);
-		if(i<8){
+		int randCar = Random.Range(1, 7);
+		if(randCar<8){
 			if(mini==null){
 				
 			mini = (GameObject)Instantiate(Resources.Load("Mini Cooper"));
@@ -968,7 +968,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 			GameObject WheelRL = wheel.transform.FindChild("WheelRL").gameObject;
 			GameObject body = null;
 			
-			if(i==1){
+			if(randCar==1){
 				
 				body = (GameObject)Instantiate(Resources.Load("SUV"));
 				body.transform.parent=mini.transform;
@@ -991,7 +991,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 				body.transform.localEulerAngles = new Vector3(0, 0, 0);
 				
 			}
-			if(i==2){
+			if(randCar==2){
 				
 				body = (GameObject)Instantiate(Resources.Load("Taxi"));
 				body.transform.localScale=new Vector3(0.88f,0.85f,0.85f);
@@ -1013,7 +1013,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 				body.transform.localEulerAngles = new Vector3(0, 0, 0);
 				
 			}
-			if(i==3){
+			if(randCar==3){
 				
 				body = (GameObject)Instantiate(Resources.Load("Saloon"));
 				body.transform.parent=mini.transform;
@@ -1035,7 +1035,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 				body.transform.localEulerAngles = new Vector3(0, 0, 0);
 			
 			}
-			if(i==4){
+			if(randCar==4){
 				
 				body = (GameObject)Instantiate(Resources.Load("CopCar"));
 				body.transform.parent=mini.transform;
@@ -1058,7 +1058,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 				body.transform.localEulerAngles = new Vector3(0, 0, 0);
 				
 			}
-			if(i==5){
+			if(randCar==5){
 				
 				body = (GameObject)Instantiate(Resources.Load("Coupe"));
 				body.transform.parent=mini.transform;
@@ -1081,7 +1081,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 				body.transform.localEulerAngles = new Vector3(0, 0, 0);
 				
 			}
-			if(i==6){
+			if(randCar==6){
 				
 			body = (GameObject)Instantiate(Resources.Load("Pickup_Truck"));
 				body.transform.parent=mini.transform;
@@ -1102,7 +1102,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 				
 				body.transform.localEulerAngles = new Vector3(0, 0, 0);
 			}
-			if(i==7){
+			if(randCar==7){
 				
 			body = (GameObject)Instantiate(Resources.Load("Limo"));
 			GameObject Collider = mini.transform.FindChild("Collider").gameObject;
@@ -1141,13 +1141,13 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 		}
 		else{
 			
-			if(i==8){
+			if(randCar==8){
 				mini = (GameObject)Instantiate(Resources.Load("Nissan R34"));
 			}
-			if(i==9){
+			if(randCar==9){
 				mini = (GameObject)Instantiate(Resources.Load("McLaren MP4"));
 			}
-			if(i==10){
+			if(randCar==10){
 				mini = (GameObject)Instantiate(Resources.Load("Ape TukTuk"));
 			}
 		}
@@ -1161,7 +1161,7 @@ if (GUI.Button (new Rect (10, 210+score_height, width-20, 70), "Other Levels", s
 			mini.GetComponent<MouseCarController>().target_2 = target_2;
 			mini.GetComponent<MouseCarController>().target_3 = target_3;
 			mini.GetComponent<MouseCarController>().target_4 = target_4;
-			if(i!=9)
+			if(randCar!=9)
 			mini.transform.FindChild("DashBoard").gameObject.SetActive(false);
 			else
 			mini.transform.FindChild("dashboard").gameObject.SetActive(false);
