@@ -298,7 +298,7 @@ public class MouseCarController : CarController
 			float angle = Mathf.Atan2(localTarget.x, localTarget.z) * Mathf.Rad2Deg;
 
 			// Only the world-Z gap is measured, not straight-line distance.
-			float f = Mathf.Abs(gameObject.transform.position.z - go.transform.position.z);
+			float gap_z = Mathf.Abs(gameObject.transform.position.z - go.transform.position.z);
 			// The look-ahead depends on speed: 3 below 5, 25 above 15, otherwise 15. At velo 10 it
 			// is 15.
 			int dist = 15;
@@ -308,7 +308,7 @@ public class MouseCarController : CarController
 			if (drivetrain.velo > 15) {
 				dist = 25;
 			}
-			if (angle > -15 && angle < 15 && f < dist && go != this.gameObject) {
+			if (angle > -15 && angle < 15 && gap_z < dist && go != this.gameObject) {
 				closest = go;
 				Debug.Log (closest);
 			}
@@ -324,30 +324,30 @@ public class MouseCarController : CarController
 	/// WheelRR and WheelRL.
 	/// </summary>
 	private void Change_car(){
-		GameObject _wheel_L3, _wheel_L4, _wheel_R3, wheel_R4, _bodyCar = null;
+		GameObject WheelFL, WheelRL, WheelFR, WheelRR, _bodyCar = null;
 		int randCar = UnityEngine.Random.Range(1, 8);
 
 		Destroy (transform.FindChild (body_name).gameObject);
 
 		GameObject wheels = transform.FindChild ("Wheels").gameObject;
-		_wheel_L3 = wheels.transform.FindChild ("WheelFL").gameObject;
-		_wheel_R3 = wheels.transform.FindChild ("WheelFR").gameObject;
-		wheel_R4 = wheels.transform.FindChild ("WheelRR").gameObject;
-		_wheel_L4 = wheels.transform.FindChild ("WheelRL").gameObject;
+		WheelFL = wheels.transform.FindChild ("WheelFL").gameObject;
+		WheelFR = wheels.transform.FindChild ("WheelFR").gameObject;
+		WheelRR = wheels.transform.FindChild ("WheelRR").gameObject;
+		WheelRL = wheels.transform.FindChild ("WheelRL").gameObject;
 		if (randCar==1){
 			_bodyCar = Instantiate (Resources.Load ("SUV")) as GameObject;
 			_bodyCar.transform.parent = transform;
 			_bodyCar.transform.localScale = new Vector3 (0.94f,1,1);
 			_bodyCar.transform.localPosition = new Vector3 (-0.03f,-0.9563f,-0.732f);
 			wheels.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-			wheel_R4.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
-			_wheel_L4.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
-			_wheel_L3.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
-			_wheel_R3.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
-			wheel_R4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRR.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
+			WheelRL.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
+			WheelFL.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
+			WheelFR.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
+			WheelRR.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFR.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
 
 		if (randCar==2){
@@ -356,14 +356,14 @@ public class MouseCarController : CarController
 			_bodyCar.transform.parent = transform;
 			_bodyCar.transform.localPosition = new Vector3 (-0.025f,-0.863f,-0.482f);
 			wheels.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-			wheel_R4.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
-			_wheel_L4.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
-			_wheel_L3.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
-			_wheel_R3.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
-			wheel_R4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRR.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
+			WheelRL.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
+			WheelFL.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
+			WheelFR.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
+			WheelRR.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFR.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
 		if (randCar==3){
 			_bodyCar = Instantiate (Resources.Load ("Saloon")) as GameObject;
@@ -371,14 +371,14 @@ public class MouseCarController : CarController
 			_bodyCar.transform.localScale = new Vector3 (0.76f,0.94f,0.83f);
 			_bodyCar.transform.localPosition = new Vector3 (-0.09f,-0.963f,-0.482f);
 			wheels.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-			wheel_R4.transform.localPosition = new Vector3 (0.73f, -0.27f, -1.761f);
-			_wheel_L4.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.751f);
-			_wheel_L3.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
-			_wheel_R3.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
-			wheel_R4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRR.transform.localPosition = new Vector3 (0.73f, -0.27f, -1.761f);
+			WheelRL.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.751f);
+			WheelFL.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
+			WheelFR.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
+			WheelRR.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFR.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
 		if (randCar==4){
 			_bodyCar = Instantiate (Resources.Load ("CopCar")) as GameObject;
@@ -386,14 +386,14 @@ public class MouseCarController : CarController
 			_bodyCar.transform.localScale = new Vector3 (0.95f,0.88f,0.92f);
 			_bodyCar.transform.localPosition = new Vector3 (-0.098f,-0.803f,-1.202f);
 			wheels.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-			wheel_R4.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
-			_wheel_L4.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
-			_wheel_L3.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
-			_wheel_R3.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
-			wheel_R4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRR.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
+			WheelRL.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
+			WheelFL.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
+			WheelFR.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
+			WheelRR.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFR.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
 		if (randCar==5){
 
@@ -402,14 +402,14 @@ public class MouseCarController : CarController
 			_bodyCar.transform.localScale = new Vector3 (0.88f,0.88f,0.88f);
 			_bodyCar.transform.localPosition = new Vector3 (-1.788f,-0.877f,-0.359f);
 			wheels.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-			wheel_R4.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
-			_wheel_L4.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
-			_wheel_L3.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
-			_wheel_R3.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
-			wheel_R4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRR.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
+			WheelRL.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
+			WheelFL.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
+			WheelFR.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
+			WheelRR.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFR.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
 
 		if (randCar==6){
@@ -418,14 +418,14 @@ public class MouseCarController : CarController
 			_bodyCar.transform.localScale = new Vector3 (1,1,0.88f);
 			_bodyCar.transform.localPosition = new Vector3 (-0.09f,-0.02f,-0.45f);
 			wheels.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-			wheel_R4.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
-			_wheel_L4.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
-			_wheel_L3.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
-			_wheel_R3.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
-			wheel_R4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRR.transform.localPosition = new Vector3 (0.74f, -0.27f, -1.681f);
+			WheelRL.transform.localPosition = new Vector3 (-0.849f, -0.27f, -1.681f);
+			WheelFL.transform.localPosition = new Vector3 (-0.85f, -0.27f, 1.135f);
+			WheelFR.transform.localPosition = new Vector3 (0.7f, -0.27f, 1.135f);
+			WheelRR.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFR.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
 		// Bodies 1 to 6 get zero local rotation and the "Collider" child's own scale back here. The
 		// limo below sets its own 90° rotation and enlarges that child.
@@ -441,14 +441,14 @@ public class MouseCarController : CarController
 			_bodyCar.transform.localPosition = new Vector3 (-0.18f,-1.03f,-0.44f);
 			_bodyCar.transform.localEulerAngles = new Vector3 (0,90,0);
 			wheels.transform.localScale = new Vector3 (1.2f, 1.2f, 1.2f);
-			wheel_R4.transform.localPosition = new Vector3 (0.6f, -0.29f, -3.118f);
-			_wheel_L4.transform.localPosition = new Vector3 (-0.939f, -0.29f, -3.123f);
-			_wheel_L3.transform.localPosition = new Vector3 (-0.916f, -0.308f, 2.585f);
-			_wheel_R3.transform.localPosition = new Vector3 (0.634f, -0.308f, 2.585f);
-			wheel_R4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L4.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_L3.transform.GetComponent<Wheel>().radius = 0.4f;
-			_wheel_R3.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRR.transform.localPosition = new Vector3 (0.6f, -0.29f, -3.118f);
+			WheelRL.transform.localPosition = new Vector3 (-0.939f, -0.29f, -3.123f);
+			WheelFL.transform.localPosition = new Vector3 (-0.916f, -0.308f, 2.585f);
+			WheelFR.transform.localPosition = new Vector3 (0.634f, -0.308f, 2.585f);
+			WheelRR.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelRL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFL.transform.GetComponent<Wheel>().radius = 0.4f;
+			WheelFR.transform.GetComponent<Wheel>().radius = 0.4f;
 		}
 	
 		// Storing the instance's name, which Unity gives a "(Clone)" suffix, lets the next call

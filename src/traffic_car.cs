@@ -30,26 +30,26 @@ public class traffic_car : MonoBehaviour {
 
 	void create_car (Vector3 pos_car , Vector3 rotation , string d )
 	{
-		int lol=Random.Range (1, 5);
+		int randCar=Random.Range (1, 5);
 		
 		GameObject g = new GameObject();
 		
-		if (lol == 1) {
+		if (randCar == 1) {
 			mini = Instantiate (Resources.Load ("McLaren MP4")) as GameObject;
 			mini.transform.FindChild("dashboard").gameObject.SetActive(false);
 		}
 		
-		if (lol == 2) {
+		if (randCar == 2) {
 			mini = Instantiate (Resources.Load ("Nissan R34")) as GameObject;
 			mini.transform.FindChild("DashBoard").gameObject.SetActive(false);
 		}
 		
-		if (lol == 3) {
+		if (randCar == 3) {
 			mini = Instantiate (Resources.Load ("Mini Cooper")) as GameObject;
 			mini.transform.FindChild("DashBoard").gameObject.SetActive(false);
 		}
 		
-		if (lol == 4) {
+		if (randCar == 4) {
 			mini = Instantiate (Resources.Load ("Ape TukTuk")) as GameObject;
 			mini.transform.FindChild("DashBoard").gameObject.SetActive(false);
 		}
