@@ -20,8 +20,8 @@ public class CarCamerasController : MonoBehaviour
     public int i = 0;
     int i2 = 0;
 
-    int i3 = 0;
-    int i5 = 0;
+    int camera_before_reverse = 0;
+    int flash_frames = 0;
     bool reverse = false;
     bool reverse2 = false;
     public GUITexture change;
@@ -235,37 +235,37 @@ public class CarCamerasController : MonoBehaviour
                 {
                     time_finish6 = PlayerPrefs.GetInt("timeLeft6") + "s";
                 }
-                GUIStyle LoadUsernameStyle = new GUIStyle(GUI.skin.button);
-                LoadUsernameStyle.fontSize = 36;
+                GUIStyle menu_style = new GUIStyle(GUI.skin.button);
+                menu_style.fontSize = 36;
                 //... Load the Font from the Resources folder.
                 Font font = (Font)Resources.Load("Fonts/comic", typeof(Font));
 
                 //... Assign the font to the GUIStyle.
-                LoadUsernameStyle.font = font;
-                LoadUsernameStyle.normal.textColor = Color.green;
-                LoadUsernameStyle.hover.textColor = Color.green;
-                LoadUsernameStyle.alignment = TextAnchor.UpperCenter;
+                menu_style.font = font;
+                menu_style.normal.textColor = Color.green;
+                menu_style.hover.textColor = Color.green;
+                menu_style.alignment = TextAnchor.UpperCenter;
 
 
-                LoadUsernameStyle.fontSize = 55;
+                menu_style.fontSize = 55;
                 if (menu2_3)
                 {
                     text_box = "Loading...";
-                    LoadUsernameStyle.normal.textColor = Color.red;
-                    LoadUsernameStyle.hover.textColor = Color.red;
+                    menu_style.normal.textColor = Color.red;
+                    menu_style.hover.textColor = Color.red;
                 }
 
 
-                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, LoadUsernameStyle);
-                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, LoadUsernameStyle);
-                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, LoadUsernameStyle);
-                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, LoadUsernameStyle);
-                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, LoadUsernameStyle);
-                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, LoadUsernameStyle);
-                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), text_box, LoadUsernameStyle);
-                LoadUsernameStyle.fontSize = 36;
-                LoadUsernameStyle.normal.textColor = Color.white;
-                LoadUsernameStyle.hover.textColor = Color.white;
+                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, menu_style);
+                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, menu_style);
+                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, menu_style);
+                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, menu_style);
+                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, menu_style);
+                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), string.Empty, menu_style);
+                GUI.Box(new Rect(0, 10, Screen.width, Screen.height), text_box, menu_style);
+                menu_style.fontSize = 36;
+                menu_style.normal.textColor = Color.white;
+                menu_style.hover.textColor = Color.white;
                 GUI.backgroundColor = Color.yellow;
                 if (page_number == 1)
                 {
@@ -315,16 +315,16 @@ public class CarCamerasController : MonoBehaviour
                             Application.LoadLevel(scene3);
                         }
                     }
-                    GUI.Box(new Rect(0, 80, Screen.width / 3 - 10, 60), "Parallel parking", LoadUsernameStyle);
-                    GUI.Box(new Rect(Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Reverse parking", LoadUsernameStyle);
-                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Truck parking", LoadUsernameStyle);
-                    LoadUsernameStyle.fontSize = 26;
-                    LoadUsernameStyle.normal.textColor = Color.white;
-                    LoadUsernameStyle.hover.textColor = Color.white;
+                    GUI.Box(new Rect(0, 80, Screen.width / 3 - 10, 60), "Parallel parking", menu_style);
+                    GUI.Box(new Rect(Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Reverse parking", menu_style);
+                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Truck parking", menu_style);
+                    menu_style.fontSize = 26;
+                    menu_style.normal.textColor = Color.white;
+                    menu_style.hover.textColor = Color.white;
                     GUI.backgroundColor = Color.red;
-                    GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish2 +string.Empty, LoadUsernameStyle);
-                    GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish1 + string.Empty, LoadUsernameStyle);
-                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish3 + string.Empty, LoadUsernameStyle);
+                    GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish2 +string.Empty, menu_style);
+                    GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish1 + string.Empty, menu_style);
+                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish3 + string.Empty, menu_style);
                     free_mode2.fontSize = scale_widht(38);
                 }
                 else
@@ -361,16 +361,16 @@ public class CarCamerasController : MonoBehaviour
                         Application.LoadLevel("6");
 
                     }
-                    GUI.Box(new Rect(0, 80, Screen.width / 3 - 10, 60), "Truck in City", LoadUsernameStyle);
-                    GUI.Box(new Rect(Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Sport Car", LoadUsernameStyle);
-                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Turn & Park", LoadUsernameStyle);
-                    LoadUsernameStyle.fontSize = 26;
-                    LoadUsernameStyle.normal.textColor = Color.white;
-                    LoadUsernameStyle.hover.textColor = Color.white;
+                    GUI.Box(new Rect(0, 80, Screen.width / 3 - 10, 60), "Truck in City", menu_style);
+                    GUI.Box(new Rect(Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Sport Car", menu_style);
+                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, 80, Screen.width / 3 - 10, 60), "Turn & Park", menu_style);
+                    menu_style.fontSize = 26;
+                    menu_style.normal.textColor = Color.white;
+                    menu_style.hover.textColor = Color.white;
                     GUI.backgroundColor = Color.red;
-                    GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish4 + string.Empty, LoadUsernameStyle);
-                    GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish5 + string.Empty, LoadUsernameStyle);
-                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish6 + string.Empty, LoadUsernameStyle);
+                    GUI.Box(new Rect(0, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish4 + string.Empty, menu_style);
+                    GUI.Box(new Rect(Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish5 + string.Empty, menu_style);
+                    GUI.Box(new Rect(2 * Screen.width / 3 + 5, Screen.height / 1.25f, Screen.width / 3 - 10, 70), "Your best:\n" + time_finish6 + string.Empty, menu_style);
                 }
 
                 string next_txt = string.Empty;
@@ -401,16 +401,16 @@ public class CarCamerasController : MonoBehaviour
             }
             else if (!menu2_3)
             {
-                GUIStyle LoadUsernameStyle = new GUIStyle(GUI.skin.button);
-                LoadUsernameStyle.fontSize = scale_widht(36);
+                GUIStyle menu_style = new GUIStyle(GUI.skin.button);
+                menu_style.fontSize = scale_widht(36);
                 //... Load the Font from the Resources folder.
                 Font font = (Font)Resources.Load("Fonts/comic", typeof(Font));
 
                 //... Assign the font to the GUIStyle.
-                LoadUsernameStyle.font = font;
-                LoadUsernameStyle.normal.textColor = Color.green;
-                LoadUsernameStyle.hover.textColor = Color.green;
-                LoadUsernameStyle.alignment = TextAnchor.UpperCenter;
+                menu_style.font = font;
+                menu_style.normal.textColor = Color.green;
+                menu_style.hover.textColor = Color.green;
+                menu_style.alignment = TextAnchor.UpperCenter;
                 if (guiB)
                 {
                     buttonWidth = scale_widht(600);
@@ -445,20 +445,20 @@ public class CarCamerasController : MonoBehaviour
                     GUI.BeginGroup(new Rect(buttonX, 0, buttonWidth, buttonHeight));
                     if (load) { sizeLoad = 36; text_mode = "Loading..."; }
                     else sizeLoad = 38;
-                    LoadUsernameStyle.fontSize = scale_widht(sizeLoad);
+                    menu_style.fontSize = scale_widht(sizeLoad);
                     
-                    GUI.Box(new Rect(0, scale_height(5), buttonWidth, scale_height(50)), string.Empty, LoadUsernameStyle);
-                    GUI.Box(new Rect(0, 5, buttonWidth, 50), string.Empty, LoadUsernameStyle);
-                    GUI.Box(new Rect(0, 5, buttonWidth, 50), text_mode, LoadUsernameStyle);
-                    LoadUsernameStyle.normal.textColor = Color.green;
-                    LoadUsernameStyle.hover.textColor = Color.green;
-                    LoadUsernameStyle.fontSize = scale_widht(55);
+                    GUI.Box(new Rect(0, scale_height(5), buttonWidth, scale_height(50)), string.Empty, menu_style);
+                    GUI.Box(new Rect(0, 5, buttonWidth, 50), string.Empty, menu_style);
+                    GUI.Box(new Rect(0, 5, buttonWidth, 50), text_mode, menu_style);
+                    menu_style.normal.textColor = Color.green;
+                    menu_style.hover.textColor = Color.green;
+                    menu_style.fontSize = scale_widht(55);
                     GUI.EndGroup();
                     GUI.BeginGroup(new Rect(buttonX, buttonY, buttonWidth, buttonHeight));
                     
-                    GUI.Box(new Rect(scale_widht(10), scale_height(80), buttonWidth - scale_widht(20), scale_height(80)),resume_txt, LoadUsernameStyle);
+                    GUI.Box(new Rect(scale_widht(10), scale_height(80), buttonWidth - scale_widht(20), scale_height(80)),resume_txt, menu_style);
                     
-                    if (GUI.Button(new Rect(scale_widht(10), scale_height(80), buttonWidth - scale_widht(20), scale_height(80)), resume_txt, LoadUsernameStyle))
+                    if (GUI.Button(new Rect(scale_widht(10), scale_height(80), buttonWidth - scale_widht(20), scale_height(80)), resume_txt, menu_style))
                     {
                         guiB = false;
                         carCameras.activator = true;
@@ -466,18 +466,18 @@ public class CarCamerasController : MonoBehaviour
                         GUI.enabled = false;
                         resume_text = false;
                     }
-                    LoadUsernameStyle.normal.textColor = Color.white;
-                    LoadUsernameStyle.hover.textColor = Color.white;
-                    GUI.Box(new Rect(scale_widht(10), scale_height(170), buttonWidth - scale_widht(20), scale_height(80)), string.Empty, LoadUsernameStyle);
+                    menu_style.normal.textColor = Color.white;
+                    menu_style.hover.textColor = Color.white;
+                    GUI.Box(new Rect(scale_widht(10), scale_height(170), buttonWidth - scale_widht(20), scale_height(80)), string.Empty, menu_style);
         
-                    if (GUI.Button(new Rect(scale_widht(10), scale_height(170), buttonWidth - scale_widht(20), scale_height(80)), "Other Levels", LoadUsernameStyle))
+                    if (GUI.Button(new Rect(scale_widht(10), scale_height(170), buttonWidth - scale_widht(20), scale_height(80)), "Other Levels", menu_style))
                     {
                         ApplicationModel.menu_3 = true;
                         firtly.SetActive(false);
                     }
                     
-                    GUI.Box(new Rect(scale_widht(10), scale_height(260), buttonWidth - scale_widht(20), scale_height(80)), "Exit", LoadUsernameStyle);
-                    if (GUI.Button(new Rect(scale_widht(10), scale_height(260), buttonWidth - scale_widht(20), scale_height(80)), "Exit", LoadUsernameStyle))
+                    GUI.Box(new Rect(scale_widht(10), scale_height(260), buttonWidth - scale_widht(20), scale_height(80)), "Exit", menu_style);
+                    if (GUI.Button(new Rect(scale_widht(10), scale_height(260), buttonWidth - scale_widht(20), scale_height(80)), "Exit", menu_style))
                     {
                         Application.Quit();
                     }
@@ -708,29 +708,29 @@ public class CarCamerasController : MonoBehaviour
             {
                 if (Application.loadedLevelName == scene2)
                 {
-                    i5 += 1;
+                    flash_frames += 1;
                     LF5.enabled = true;
                     LF6.enabled = true;
-                    if (i5 >= 10)
+                    if (flash_frames >= 10)
                     {
                         LF1.enabled = false;
                         LF2.enabled = false;
                         LF3.enabled = false;
                         LF4.enabled = false;
-                        if (i5 > 20)
+                        if (flash_frames > 20)
                         {
                             LF1.enabled = true;
                             LF2.enabled = true;
                             LF3.enabled = true;
                             LF4.enabled = true;
-                            i5 = 0;
+                            flash_frames = 0;
                         }
 
                     }
                 }
                 if (reverse)
                 {
-                    i3 = i;
+                    camera_before_reverse = i;
                     Debug.Log("reversed cam");
                     if (!carCameras.fixedLook)
                     {
@@ -749,14 +749,14 @@ public class CarCamerasController : MonoBehaviour
                 {
                     if (!carCameras.fixedLook)
                     {
-                        SetCamera(i3, carCameras.mtarget, true);
+                        SetCamera(camera_before_reverse, carCameras.mtarget, true);
                         LF1.enabled = false;
                         LF2.enabled = false;
                         LF3.enabled = false;
                         LF4.enabled = false;
                         LF5.enabled = false;
                         LF6.enabled = false;
-                        Debug.Log("not reversed cam" + i3);
+                        Debug.Log("not reversed cam" + camera_before_reverse);
                         reverse2 = false;
                         LightEnabled = true;
                     }

@@ -19,7 +19,7 @@ public class newcolide2 : MonoBehaviour
 	public Light LF;
 	public Light indicator;
 	public GameObject firtly;
-	int i2;
+	int placed;
 	public GUITexture change;
 	public GUITexture change1;
 	public GUITexture change2;
@@ -227,12 +227,12 @@ public class newcolide2 : MonoBehaviour
 			if (Application.loadedLevelName == "unitycar222") {
 			
 			
-				if (i2 == 0 && firtly.active == true) {
+				if (placed == 0 && firtly.active == true) {
 				
 				
 				
 					initicialPlace ();
-					i2 = 1;
+					placed = 1;
 				
 					change.enabled = true;
 					change1.enabled = true;
@@ -273,7 +273,7 @@ public class newcolide2 : MonoBehaviour
 					
 						isImortantMessage = true;
 					
-						goto endo;
+						goto unitycar222_done;
 					
 					
 					}
@@ -308,7 +308,7 @@ public class newcolide2 : MonoBehaviour
 					
 						text.SetActive (false);
 					
-						goto aaa;
+						goto indicator_done;
 					
 					
 					}
@@ -318,7 +318,7 @@ public class newcolide2 : MonoBehaviour
 			
 				indicator.enabled = true;
 			
-				aaa: 
+				indicator_done: 
 				;
 			
 
@@ -398,7 +398,7 @@ public class newcolide2 : MonoBehaviour
 			
 			
 			}
-		endo: 
+		unitycar222_done: 
 			;
 		
 		
@@ -421,13 +421,13 @@ public class newcolide2 : MonoBehaviour
 
 			
 				
-				if (i2 == 0 && firtly.active == true) {
+				if (placed == 0 && firtly.active == true) {
 				
 				
 				
 				
 					initicialPlace ();
-					i2 = 1;
+					placed = 1;
 				
 					change.enabled = true;
 					change1.enabled = true;
@@ -483,7 +483,7 @@ public class newcolide2 : MonoBehaviour
 						indicator.enabled = false;
 					
 						text.SetActive (false);
-						goto aaa;
+						goto indicator_done;
 					
 					
 					}
@@ -493,7 +493,7 @@ public class newcolide2 : MonoBehaviour
 			
 				indicator.enabled = true;
 			
-				aaa: 
+				indicator_done: 
 				;
 			
 
@@ -594,12 +594,12 @@ public class newcolide2 : MonoBehaviour
 				}
 			
 			
-				if (i2 == 0 && firtly.active == true) {
+				if (placed == 0 && firtly.active == true) {
 				
 				
 				
 					initicialPlace ();
-					i2 = 1;
+					placed = 1;
 				
 					change.enabled = true;
 					change1.enabled = true;
@@ -639,7 +639,7 @@ public class newcolide2 : MonoBehaviour
 					
 						text.SetActive (false);
 					
-						goto aaa;
+						goto indicator_done;
 					
 					
 					}
@@ -650,7 +650,7 @@ public class newcolide2 : MonoBehaviour
 				indicator.enabled = true;
 				text.SetActive (true);
 			
-				aaa: 
+				indicator_done: 
 				;
 			
 
@@ -667,7 +667,7 @@ public class newcolide2 : MonoBehaviour
 					
 						isImortantMessage = true;
 					
-						goto bbb;
+						goto third_done;
 					
 					
 					}
@@ -763,7 +763,7 @@ public class newcolide2 : MonoBehaviour
 
 
 			
-			bbb: 
+			third_done: 
 			;
 		
 		} else {
