@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on: parking, end states and best times, traffic driving, touch input,
+// The rules that play rests on: parking, end states and best times, traffic driving, touch input,
 // cameras and street choice.
 public class RuleTests
 {

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One short test for each job of the game, played through the example's levels.
-public class JobTests
+// One short test for each part of the game a player reaches, played through the example's levels.
+public class PlayTests
 {
 	// Page 2 of a level menu: each best time stands under its own picture.
 	static void page_2_best_times ()
